@@ -1,0 +1,56 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Cirrious.MvvmCross.Droid.Views;
+using Android.Graphics.Drawables;
+using Android.Graphics;
+using Callera.Core.ViewModels;
+using Callera.Droid.Utility;
+
+namespace Callera.Droid.Views
+{
+    /// <summary>
+    /// Lists related products, with the store name as title and the store logo as action bar icon.
+    /// </summary>
+    [Activity(Label = "Callera")]
+	public class RelatedProducts : MvxActivity
+	{
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            SetContentView(Resource.Layout.RelatedProducts);
+
+            ColorDrawable colorDrawable = new ColorDrawable(Color.White);
+            this.ActionBar.SetBackgroundDrawable(colorDrawable);
+        }
+
+        /// <summary>
+        /// Title and icon are set here, after the view model is attached in OnCreate.
+        /// </summary>
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            var vm = (RelatedProductsViewModel)ViewModel;
+            this.ActionBar.Title = vm.StoreName;
+            SetActionBarIcon();
+
+            return true;
+        }
+
+        private void SetActionBarIcon()
+        {
+            var vm = (RelatedProductsViewModel)ViewModel;
+            // Downloads on the calling thread; a failed download gives a null bitmap, and the icon
+            // is still set from it.
+            this.ActionBar.SetIcon(new BitmapDrawable(WebUtilities.DownloadImage(vm.StoreImage)));
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            var vm = (RelatedProductsViewModel)ViewModel;
+
+            return false;
+        }
+    }
+}
