@@ -649,6 +649,9 @@ namespace Callera.Droid
 
         public class Drawable
         {
+            // aapt resource value: 0x7f020037
+            public const int AddProduct1 = 2130837559;
+
             // aapt resource value: 0x7f020000
             public const int background = 2130837504;
 
@@ -672,6 +675,9 @@ namespace Callera.Droid
 
             // aapt resource value: 0x7f020007
             public const int cancel_pressed = 2130837511;
+
+            // aapt resource value: 0x7f020038
+            public const int ChangeOrder1 = 2130837560;
 
             // aapt resource value: 0x7f020008
             public const int checkbox = 2130837512;
@@ -771,6 +777,12 @@ namespace Callera.Droid
 
             // aapt resource value: 0x7f020028
             public const int Icon = 2130837544;
+
+            // aapt resource value: 0x7f020039
+            public const int Instruct1 = 2130837561;
+
+            // aapt resource value: 0x7f02003a
+            public const int Instruct5 = 2130837562;
 
             // aapt resource value: 0x7f020029
             public const int instruct_splash = 2130837545;
@@ -937,6 +949,21 @@ namespace Callera.Droid
             // aapt resource value: 0x7f06003d
             public const int action_wishlist = 2131099709;
 
+            // aapt resource value: 0x7f060049
+            public const int btnCancel = 2131099721;
+
+            // aapt resource value: 0x7f06004a
+            public const int btnGetStarted = 2131099722;
+
+            // aapt resource value: 0x7f06004b
+            public const int btnNext = 2131099723;
+
+            // aapt resource value: 0x7f06004c
+            public const int btnSkip = 2131099724;
+
+            // aapt resource value: 0x7f06004d
+            public const int btnSubmit = 2131099725;
+
             // aapt resource value: 0x7f060034
             public const int button1 = 2131099700;
 
@@ -973,6 +1000,9 @@ namespace Callera.Droid
             // aapt resource value: 0x7f06000f
             public const int imageView1 = 2131099663;
 
+            // aapt resource value: 0x7f06004e
+            public const int imgGettingStarted = 2131099726;
+
             // aapt resource value: 0x7f060023
             public const int lastnameedittext = 2131099683;
 
@@ -993,6 +1023,69 @@ namespace Callera.Droid
 
             // aapt resource value: 0x7f06001d
             public const int loadingProgressWheel = 2131099677;
+
+            // aapt resource value: 0x7f06004f
+            public const int menu_camera_www = 2131099727;
+
+            // aapt resource value: 0x7f060050
+            public const int menu_gallery_www = 2131099728;
+
+            // aapt resource value: 0x7f060051
+            public const int menu_item_add_www = 2131099729;
+
+            // aapt resource value: 0x7f060052
+            public const int menu_item_changestore_www = 2131099730;
+
+            // aapt resource value: 0x7f060053
+            public const int menu_item_checkout_www = 2131099731;
+
+            // aapt resource value: 0x7f060054
+            public const int menu_item_clearbasket_www = 2131099732;
+
+            // aapt resource value: 0x7f060055
+            public const int menu_item_delete_www = 2131099733;
+
+            // aapt resource value: 0x7f060056
+            public const int menu_item_edit_www = 2131099734;
+
+            // aapt resource value: 0x7f060057
+            public const int menu_item_newproduct_www = 2131099735;
+
+            // aapt resource value: 0x7f060058
+            public const int menu_item_refresh_www = 2131099736;
+
+            // aapt resource value: 0x7f060059
+            public const int menu_item_submit_www = 2131099737;
+
+            // aapt resource value: 0x7f06005a
+            public const int menu_item_togglewishlist_www = 2131099738;
+
+            // aapt resource value: 0x7f06005b
+            public const int menu_item_wishlist_www = 2131099739;
+
+            // aapt resource value: 0x7f06005c
+            public const int menu_photo_www = 2131099740;
+
+            // aapt resource value: 0x7f06005d
+            public const int menu_scanbarcode_www = 2131099741;
+
+            // aapt resource value: 0x7f06005e
+            public const int miAddFriend = 2131099742;
+
+            // aapt resource value: 0x7f06005f
+            public const int miAddProduct = 2131099743;
+
+            // aapt resource value: 0x7f060060
+            public const int miBasket = 2131099744;
+
+            // aapt resource value: 0x7f060061
+            public const int miMyAccount = 2131099745;
+
+            // aapt resource value: 0x7f060062
+            public const int miScan = 2131099746;
+
+            // aapt resource value: 0x7f060063
+            public const int miUserSignin = 2131099747;
 
             // aapt resource value: 0x7f060003
             public const int name = 2131099651;
@@ -1044,6 +1137,15 @@ namespace Callera.Droid
 
             // aapt resource value: 0x7f06001b
             public const int textViewStatus = 2131099675;
+
+            // aapt resource value: 0x7f060064
+            public const int txtBarcode = 2131099748;
+
+            // aapt resource value: 0x7f060065
+            public const int txtStorename = 2131099749;
+
+            // aapt resource value: 0x7f060066
+            public const int webView1 = 2131099750;
 
             static Id()
             {
@@ -1099,11 +1201,17 @@ namespace Callera.Droid
             // aapt resource value: 0x7f03000d
             public const int edittext_validation = 2130903053;
 
+            // aapt resource value: 0x7f030026
+            public const int GettingStartedScreen = 2130903078;
+
             // aapt resource value: 0x7f03000e
             public const int GettingStartedView = 2130903054;
 
             // aapt resource value: 0x7f03000f
             public const int HomeScreenView = 2130903055;
+
+            // aapt resource value: 0x7f030027
+            public const int InstructionSplashScreen = 2130903079;
 
             // aapt resource value: 0x7f030010
             public const int InstructionView = 2130903056;
@@ -1120,8 +1228,14 @@ namespace Callera.Droid
             // aapt resource value: 0x7f030014
             public const int LoginView = 2130903060;
 
+            // aapt resource value: 0x7f030028
+            public const int ManualBarcodeEntryScreen = 2130903080;
+
             // aapt resource value: 0x7f030015
             public const int ManualBarcodeEntryView = 2130903061;
+
+            // aapt resource value: 0x7f030029
+            public const int ManualStorenameEntryScreen = 2130903081;
 
             // aapt resource value: 0x7f030016
             public const int MyAccountView = 2130903062;
@@ -1135,11 +1249,17 @@ namespace Callera.Droid
             // aapt resource value: 0x7f030019
             public const int ProcessPaymentView = 2130903065;
 
+            // aapt resource value: 0x7f03002a
+            public const int Product = 2130903082;
+
             // aapt resource value: 0x7f03001a
             public const int ProductView = 2130903066;
 
             // aapt resource value: 0x7f03001b
             public const int RegisterView = 2130903067;
+
+            // aapt resource value: 0x7f03002b
+            public const int RelatedProducts = 2130903083;
 
             // aapt resource value: 0x7f03001c
             public const int RelatedProductsView = 2130903068;
@@ -1159,8 +1279,53 @@ namespace Callera.Droid
             // aapt resource value: 0x7f030021
             public const int StoreLookupView = 2130903073;
 
+            // aapt resource value: 0x7f03002c
+            public const int View_AddFriend = 2130903084;
+
+            // aapt resource value: 0x7f03002d
+            public const int View_AddNewProduct = 2130903085;
+
+            // aapt resource value: 0x7f03002e
+            public const int View_AddPaymentCard = 2130903086;
+
+            // aapt resource value: 0x7f03002f
+            public const int View_Basket = 2130903087;
+
+            // aapt resource value: 0x7f030030
+            public const int View_DisplayReceipt = 2130903088;
+
+            // aapt resource value: 0x7f030031
+            public const int View_HomeScreen = 2130903089;
+
+            // aapt resource value: 0x7f030032
+            public const int View_Login = 2130903090;
+
+            // aapt resource value: 0x7f030033
+            public const int View_MyTransactions = 2130903091;
+
+            // aapt resource value: 0x7f030034
+            public const int View_PasscodeEntry = 2130903092;
+
+            // aapt resource value: 0x7f030035
+            public const int View_ProcessPayment = 2130903093;
+
+            // aapt resource value: 0x7f030036
+            public const int View_Register = 2130903094;
+
+            // aapt resource value: 0x7f030037
+            public const int View_SelectFriends = 2130903095;
+
+            // aapt resource value: 0x7f030038
+            public const int View_SelectPaymentCard = 2130903096;
+
+            // aapt resource value: 0x7f030039
+            public const int View_WebFrame = 2130903097;
+
             // aapt resource value: 0x7f030022
             public const int WebFrameView = 2130903074;
+
+            // aapt resource value: 0x7f03003a
+            public const int WishList = 2130903098;
 
             // aapt resource value: 0x7f030023
             public const int WishListView = 2130903075;
@@ -1198,6 +1363,33 @@ namespace Callera.Droid
             // aapt resource value: 0x7f080004
             public const int main_activity_actions_loggedin = 2131230724;
 
+            // aapt resource value: 0x7f08000e
+            public const int menu_AddPaymentCardView = 2131230734;
+
+            // aapt resource value: 0x7f08000f
+            public const int menu_AddProductView = 2131230735;
+
+            // aapt resource value: 0x7f080010
+            public const int menu_BasketView = 2131230736;
+
+            // aapt resource value: 0x7f080011
+            public const int menu_DisplayReceiptView = 2131230737;
+
+            // aapt resource value: 0x7f080012
+            public const int menu_HomeScreen = 2131230738;
+
+            // aapt resource value: 0x7f080013
+            public const int menu_product_addtowishlist_www = 2131230739;
+
+            // aapt resource value: 0x7f080014
+            public const int menu_product_wishlist_remove_edit_www = 2131230740;
+
+            // aapt resource value: 0x7f080015
+            public const int menu_product_wishlist_remove_www = 2131230741;
+
+            // aapt resource value: 0x7f080016
+            public const int menu_SelectPaymentCardView = 2131230742;
+
             // aapt resource value: 0x7f080005
             public const int paymentpinentry_activity_actions = 2131230725;
 
@@ -1218,6 +1410,9 @@ namespace Callera.Droid
 
             // aapt resource value: 0x7f08000b
             public const int webview_activity_actions = 2131230731;
+
+            // aapt resource value: 0x7f080017
+            public const int wishlist = 2131230743;
 
             // aapt resource value: 0x7f08000c
             public const int wishlist_activity_actions = 2131230732;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Callera.Core.Constants;
 using Callera.Core.Helpers;
 using Callera.Core.Model;
 using Callera.Core.Model.MvxMessages;

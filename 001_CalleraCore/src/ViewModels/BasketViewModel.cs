@@ -279,7 +279,7 @@ namespace Callera.Core.ViewModels
                   Strings.Cancel))
             {
                 ShowProgressDialog(Strings.LoadingRemovingFromBasket);
-                var cart = await App.MagentoHelper.RemoveFromCart(cartItemId);
+                var cart = await App.MagentoHelper.RemoveFromCart(cartItemId, false);
                 HideProgressDialog();
                 // A null response closes the basket screen instead of showing an error.
                 bool responseError = cart == null;

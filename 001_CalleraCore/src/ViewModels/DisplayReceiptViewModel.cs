@@ -1,4 +1,3 @@
-using Acr.UserDialogs;
 using Cirrious.MvvmCross.ViewModels;
 using Callera.Core.Model;
 using Callera.Core.Service;

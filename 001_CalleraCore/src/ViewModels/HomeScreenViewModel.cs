@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Acr.UserDialogs;
 using Cirrious.MvvmCross.ViewModels;
 using Cirrious.CrossCore;
 using System.Linq;

@@ -54,7 +54,7 @@ namespace Callera.Core.ViewModels
             // Any transport failure, missing body or non-success status closes the screen, since
             // the mode cannot be decided without this answer.
             if (passcodeExistsResponse.StatusCode != System.Net.HttpStatusCode.OK || passcodeExistsResponse.Data == null
-                || passcodeExistsResponse.Data.Status != ResponseStatus.Success)
+                || passcodeExistsResponse.Data.Status != ResponseStatus.Ok)
             {
                 await ShowMessage(Strings.PleaseTryAgainLater, "Account verification failed", Strings.Ok, null);
                 this.Close(this);

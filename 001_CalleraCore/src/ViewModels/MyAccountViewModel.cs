@@ -1,0 +1,6 @@
+namespace Callera.Core.ViewModels
+{
+    public class MyAccountViewModel : ViewModelBase
+    {
+    }
+}

@@ -1,0 +1,19 @@
+// Stands in for Cirrious.CrossCore.Platform's trace types (implemented by the app's DebugTrace).
+using System;
+
+namespace Cirrious.CrossCore.Platform
+{
+    public enum MvxTraceLevel
+    {
+        Diagnostic,
+        Warning,
+        Error
+    }
+
+    public interface IMvxTrace
+    {
+        void Trace(MvxTraceLevel level, string tag, Func<string> message);
+        void Trace(MvxTraceLevel level, string tag, string message);
+        void Trace(MvxTraceLevel level, string tag, string message, params object[] args);
+    }
+}
