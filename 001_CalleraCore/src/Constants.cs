@@ -5,7 +5,7 @@ namespace Callera.Core
 {
     public static class Constants
     {
-        public static readonly string ServiceUrl = "http://203.0.113.10/~callera/staging/restservice.php";
+        public static readonly string ServiceUrl = System.Environment.GetEnvironmentVariable("CALLERA_SERVICE_URL") ?? "http://203.0.113.10/~callera/staging/restservice.php";
 
         public static readonly string BaseServiceUrl = "http://203.0.113.10";
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
 using Callera.Core.Model;
 using Microsoft.AspNetCore.Builder;
@@ -31,9 +30,10 @@ namespace Stubs.Service
 
         static bool Eq(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 
-        static string Html(string title, IEnumerable<string> lines) =>
-            "<html><head><title>" + WebUtility.HtmlEncode(title) + "</title></head><body><h1>" + WebUtility.HtmlEncode(title) + "</h1>"
-            + string.Concat(lines.Select(l => "<p>" + WebUtility.HtmlEncode(l) + "</p>")) + "</body></html>";
+        static string E(string t) => (t ?? "").Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+
+        static IResult Html(string title, IEnumerable<string> lines) => Results.Content("<html><head><title>" + E(title) + "</title></head><body><h1>" + E(title) + "</h1>"
+            + string.Concat(lines.Select(l => "<p>" + E(l) + "</p>")) + "</body></html>", "text/html", Encoding.UTF8);
 
         /// <summary>Builds the service on fresh state from seed.json beside the assembly; args as for Main (e.g. --urls).</summary>
         public static WebApplication Build(string[] args)
@@ -49,7 +49,8 @@ namespace Stubs.Service
                 var body = await new StreamReader(c.Request.Body).ReadToEndAsync();
                 lock (s)
                 {
-                    if (!routes.TryGetValue(res ?? "", out var handler)) return Results.NotFound();
+                    if (!routes.TryGetValue(res ?? "", out var handler))
+                        return Results.Content(JsonConvert.SerializeObject(new ResponseInfo { Status = ResponseStatus.UnknownError, Error = "No such resource: " + res }), "application/json", null, 404);
                     Account me = null;
                     var auth = (string)c.Request.Headers.Authorization;
                     if (auth != null && auth.StartsWith("Basic "))
@@ -75,7 +76,7 @@ namespace Stubs.Service
                 lock (s)
                 {
                     var p = s.Prod(id);
-                    return p == null ? Results.NotFound() : Results.Content(Html(p.Name, new[] { s.StoreOf(id).Name, "Price: " + State.Money(p.Price), "Code: " + (p.Code ?? p.Barcode), p.Description }), "text/html");
+                    return p == null ? Results.NotFound() : Html(p.Name, new[] { s.StoreOf(id).Name, "Price: " + State.Money(p.Price), "Code: " + (p.Code ?? p.Barcode), p.Description });
                 }
             });
 
@@ -84,8 +85,8 @@ namespace Stubs.Service
                 lock (s)
                 {
                     var t = s.Accounts.SelectMany(a => a.Transactions).FirstOrDefault(x => x.Id == id);
-                    return t == null ? Results.NotFound() : Results.Content(Html("Receipt " + t.Id, new[] { "Date: " + t.Date.ToString("yyyy-MM-dd HH:mm"), "Store: " + t.Store }
-                        .Concat(t.Lines).Concat(new[] { "Delivery: " + State.Money(t.Delivery), "Total: " + State.Money(t.Total) })), "text/html");
+                    return t == null ? Results.NotFound() : Html("Receipt " + t.Id, new[] { "Date: " + t.Date.ToString("yyyy-MM-dd HH:mm"), "Store: " + t.Store }
+                        .Concat(t.Lines).Concat(new[] { "Delivery: " + State.Money(t.Delivery), "Total: " + State.Money(t.Total) }));
                 }
             });
             return app;
@@ -132,6 +133,7 @@ namespace Stubs.Service
                 ["account/update/v1"] = r =>
                 {
                     var i = r.Json<MagentoCustomerAccountInfo>();
+                    r.Me.FirstName = i.CustomerFirstName; r.Me.LastName = i.CustomerLastName;
                     r.Me.Address1 = i.CustomerAddressLine1; r.Me.Address2 = i.CustomerAddressLine2; r.Me.Address3 = i.CustomerAddressLine3; r.Me.Phone = i.CustomerPhone;
                     return s.Info(r.Me);
                 },
@@ -214,9 +216,9 @@ namespace Stubs.Service
 
                 ["products/single/addproduct/v1"] = r =>
                 {
-                    if (!s.Stores.Any(t => t.Id == r.I("store"))) return State.Err(new MagentoProductResponse(), "Unknown store");
+                    // A store id that matches no store (an untagged post) puts the product in store 2, "Unknown Store".
                     var code = r.S("productcode");
-                    var p = new Product { Id = s.Next(), StoreId = r.I("store"), Name = "Posted item", Barcode = r.S("barcode"), Image = r.S("imageid"), Description = "" };
+                    var p = new Product { Id = s.Next(), StoreId = s.Stores.Any(t => t.Id == r.I("store")) ? r.I("store") : 2, Name = "Posted item", Barcode = r.S("barcode"), Image = r.S("imageid"), Description = "" };
                     p.Code = string.IsNullOrEmpty(code) ? p.Barcode : code;
                     s.Products.Add(p);
                     return Product(s, r, p);

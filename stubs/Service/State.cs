@@ -100,7 +100,7 @@ namespace Stubs.Service
 
         public MagentoUpdateAccount Info(Account a) => new MagentoUpdateAccount
         {
-            Account = new MagentoCustomerAccountInfo { CustomerAddressLine1 = a.Address1, CustomerAddressLine2 = a.Address2, CustomerAddressLine3 = a.Address3, CustomerPhone = a.Phone }
+            Account = new MagentoCustomerAccountInfo { CustomerFirstName = a.FirstName, CustomerLastName = a.LastName, CustomerAddressLine1 = a.Address1, CustomerAddressLine2 = a.Address2, CustomerAddressLine3 = a.Address3, CustomerPhone = a.Phone }
         };
     }
 }

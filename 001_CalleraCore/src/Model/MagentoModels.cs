@@ -14,6 +14,8 @@ namespace Callera.Core.Model
 
 	public class MagentoCustomerAccountInfo
 	{
+		public string CustomerFirstName { get; set; }
+		public string CustomerLastName { get; set; }
 		public string CustomerAddressLine1 { get; set; }
 		public string CustomerAddressLine2 { get; set; }
 		public string CustomerAddressLine3 { get; set; }

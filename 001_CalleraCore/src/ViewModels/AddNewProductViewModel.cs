@@ -346,6 +346,16 @@ namespace Callera.Core.ViewModels
 			}
 		}
 
+		MvxCommand _tagNewProductCommand;
+		public MvxCommand TagNewProductCommand
+		{
+			get
+			{
+				_tagNewProductCommand = _tagNewProductCommand ?? new MvxCommand(TagNewProduct);
+				return _tagNewProductCommand;
+			}
+		}
+
         public async void DisplayInstructSplash()
         {
             var instructionSplashService = Mvx.Resolve<IInstructionSplashService>();

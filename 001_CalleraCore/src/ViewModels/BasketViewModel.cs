@@ -22,6 +22,7 @@ namespace Callera.Core.ViewModels
         MagentoQuote _cart;
         bool _scanInProgress = false;
         bool _checkoutCompleted = false;
+        bool _showScannerOnResume = false;
         MvxSubscriptionToken _token, _token2, _token3;
         protected override void InitFromBundle(IMvxBundle parameters)
         {
@@ -123,6 +124,11 @@ namespace Callera.Core.ViewModels
         public void Resume()
         {
             CloseIfCheckoutComplete();
+            if (_showScannerOnResume)
+            {
+                _showScannerOnResume = false;
+                ScanBarcode();
+            }
         }
         public void GoBack()
         {
@@ -141,6 +147,7 @@ namespace Callera.Core.ViewModels
         }
         void ShowScannerOnResume(ShowScannerMessage message)
         {
+            _showScannerOnResume = true;
         }
         public void CloseIfCheckoutComplete()
         {

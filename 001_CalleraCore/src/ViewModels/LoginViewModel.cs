@@ -157,6 +157,16 @@ namespace Callera.Core.ViewModels {
             }
         }
 
+        private MvxCommand _sendPasswordResetCommand;
+        public MvxCommand SendPasswordResetCommand
+        {
+            get
+            {
+                _sendPasswordResetCommand = _sendPasswordResetCommand ?? new MvxCommand(SendPasswordReset);
+                return _sendPasswordResetCommand;
+            }
+        }
+
         async private void Login()
         {
             MagentoWishList wishlist = null;

@@ -97,7 +97,7 @@ namespace Callera.Core.ViewModels
                 }
                 else
                 {
-                    HttpResponse<MagentoWishList> response = await App.MagentoHelper.AddToWishList(selected.Id);
+                    HttpResponse<MagentoWishList> response = await App.MagentoHelper.RemoveFromWishList(new MagentoProduct { Id = selected.Id });
                     if (response.Data == null)
                     {
                         selected.ChangeWishListStateWithoutEvent(false);

@@ -33,6 +33,7 @@ namespace Callera.Core.ViewModels
         private HttpResponse<MagentoWishList> friendswishlistresponse;
         private HttpResponse<MagentoLoginResponse> loginresponse;
         private MvxSubscriptionToken _token;
+        private MvxSubscriptionToken _basketStoreToken;
 
         protected override void InitFromBundle(IMvxBundle parameters)
         {
@@ -406,6 +407,23 @@ namespace Callera.Core.ViewModels
             param.Add("barcode", barcode);
          ShowViewModel <AddNewProductViewModel>(param);
         }
+        public void ShowBasket()
+        {
+            _basketStoreToken = App.Messenger.Subscribe<StoreAddedMessage>(BasketStoreChosen);
+            ShowViewModel<HomeScreenViewModel>();
+        }
+        private async void BasketStoreChosen(StoreAddedMessage message)
+        {
+            App.Messenger.Unsubscribe<StoreAddedMessage>(_basketStoreToken);
+            var response = await MagentoHelper.FindStore(message.Storename);
+            if (await response.DisplayMessageIfError(Strings.StoreRetrievalError, response.Data == null))
+            {
+                return;
+            }
+            var param = new Dictionary<string, string>();
+            param.Add("store", App.Serialisation.Serialise(response.Data.Store));
+            ShowViewModel<BasketViewModel>(param);
+        }
         public async void ShowMyAccount()
         {
             var connResponse = await MagentoHelper.IsConnectionGood();
@@ -438,7 +456,7 @@ namespace Callera.Core.ViewModels
             {
                 var secureProtectedData = Mvx.Resolve<IMvxProtectedData>();
                 var state = secureProtectedData.Unprotect("status");
-                if (state.Contains("autoregistered"))
+                if (state != null && state.Contains("autoregistered"))
                 {
                     await ShowMessage("Please complete your account details.", "Can't load friends", Strings.Ok);
                 }
