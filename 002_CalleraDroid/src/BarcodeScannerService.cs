@@ -4,7 +4,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Android.Hardware;
 using Android.Graphics;
 using Android.Runtime;
 using Cirrious.MvvmCross.Plugins.File;
@@ -14,7 +13,6 @@ using Cirrious.MvvmCross.Plugins.DownloadCache;
 using Callera.Core.Service;
 using Callera.Core.Model;
 using Callera.Core.ViewModels;
-using Cirrious.MvvmCross.Plugins.Network.Rest;
 using ZXing.Mobile;
 using ZXing;
 

@@ -1,4 +1,3 @@
-using Android.Util;
 using Cirrious.CrossCore.Platform;
 using System;
 

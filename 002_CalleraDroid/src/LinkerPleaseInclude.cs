@@ -2,11 +2,7 @@ using System;
 using System.Windows.Input;
 
 using Android.Content;
-using Android.Text.Method;
-using Android.Text;
-using Android.Util;
 using Android.Views;
-using Android.Views.InputMethods;
 using Android.Widget;
 
 using Cirrious.CrossCore.IoC;

@@ -28,6 +28,7 @@ namespace Android.Host
     {
         public static Device Current { get; private set; }
         static int _http;
+        static long _httpLast;
         internal readonly Looper Main = new Looper();
         internal readonly List<Activity> Stack = new List<Activity>();
         internal readonly List<Dialog> Dialogs = new List<Dialog>();
@@ -124,11 +125,11 @@ namespace Android.Host
             return false;
         }
 
-        // Idle: nothing queued on the main thread, no HTTP request in flight, and 100 ms without work.
+        // Idle: nothing queued on the main thread, no HTTP request in flight, and 100 ms without work or an answer.
         public void WaitIdle(int timeoutMs = 30000)
         {
             var end = System.Environment.TickCount64 + timeoutMs;
-            while (System.Environment.TickCount64 < end && !(Main.Pending == 0 && _http == 0 && System.Environment.TickCount64 - Main.Last >= 100))
+            while (System.Environment.TickCount64 < end && !(Main.Pending == 0 && _http == 0 && System.Environment.TickCount64 - Math.Max(Main.Last, _httpLast) >= 100))
                 Thread.Sleep(20);
         }
 
@@ -296,7 +297,7 @@ namespace Android.Host
             public void OnNext(KeyValuePair<string, object> e)
             {
                 if (e.Key.EndsWith("Out.Start")) Interlocked.Increment(ref _http);
-                else if (e.Key.EndsWith("Out.Stop")) Interlocked.Decrement(ref _http);
+                else if (e.Key.EndsWith("Out.Stop")) { _httpLast = System.Environment.TickCount64; Interlocked.Decrement(ref _http); }
             }
 
             public void OnError(Exception error) { }
@@ -319,6 +320,8 @@ namespace Android.Host
             Thread = new Thread(() =>
             {
                 SetSynchronizationContext(this);
+                // The phone's locale: prices and totals show in pounds.
+                System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
                 foreach (var a in _queue.GetConsumingEnumerable())
                 {
                     if (_stopped) return;

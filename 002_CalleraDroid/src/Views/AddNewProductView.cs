@@ -12,9 +12,7 @@ using Android.Net;
 using Android.OS;
 using Android.Provider;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
-using Android.Views.InputMethods;
 using Android.Widget;
 
 using Cirrious.CrossCore;
@@ -30,7 +28,6 @@ using ZXing.Mobile;
 
 using File = Java.IO.File;
 using Android.Graphics.Drawables;
-using Android.Net.Wifi;
 
 namespace Callera.Droid.Views
 {

@@ -4,7 +4,6 @@ using Android.Content.Res;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 
@@ -15,9 +14,7 @@ using Cirrious.MvvmCross.ViewModels;
 using Callera.Core.ViewModels;
 using Callera.Core;
 
-using Android.Views.InputMethods;
 using Callera.Core.ViewModels;
-using Android.Text;
 
 namespace Callera.Droid.Views
 {
@@ -85,6 +82,9 @@ namespace Callera.Droid.Views
                     return true;
                 case Resource.Id.menu_item_wishlist_www:
                     _vm.ShowWishList();
+                    return true;
+                case Resource.Id.miScan:
+                    _vm.ScanBarcode();
                     return true;
                 default:
                     return false;

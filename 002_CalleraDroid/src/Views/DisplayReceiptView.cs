@@ -4,7 +4,6 @@ using Android.Content.Res;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 
@@ -14,8 +13,6 @@ using Cirrious.MvvmCross.ViewModels;
 using Callera.Core;
 using Callera.Core.ViewModels;
 using Android.Webkit;
-using Android.Text;
-using Android.Text.Method;
 
 namespace Callera.Droid.Views
 {

@@ -6,7 +6,6 @@ using Android.Content.Res;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 
@@ -17,7 +16,6 @@ using Cirrious.MvvmCross.ViewModels;
 using Callera.Core.ViewModels;
 using Callera.Core;
 
-using Android.Views.InputMethods;
 using Callera.Core.ViewModels;
 
 using Cirrious.MvvmCross.Plugins.Messenger;

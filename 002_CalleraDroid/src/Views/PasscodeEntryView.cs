@@ -4,14 +4,12 @@ using Android.Content.Res;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Droid.Views;
 using Cirrious.MvvmCross.ViewModels;
 
 using Callera.Core.ViewModels;
-using Android.Views.InputMethods;
 
 
 namespace Callera.Droid.Views

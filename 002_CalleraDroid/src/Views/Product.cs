@@ -5,8 +5,6 @@ using Android.Graphics.Drawables;
 using Android.Net;
 using Android.OS;
 using Android.Runtime;
-using Android.Support.V4.Widget;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 
@@ -17,7 +15,6 @@ using Callera.Core.ViewModels;
 using Callera.Core;
 using Callera.Droid;
 
-using Android.Views.InputMethods;
 using Callera.Core.ViewModels;
 using Callera.Droid.Utility;
 

@@ -3,14 +3,12 @@ using Android.Content;
 using Android.Content.Res;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Droid.Views;
 using Cirrious.MvvmCross.ViewModels;
 
 using Callera.Core.ViewModels;
-using Android.Views.InputMethods;
 
 using Android.Graphics.Drawables;
 using Android.Graphics;

@@ -4,7 +4,6 @@ using Android.Content.Res;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Android.Webkit;
@@ -15,9 +14,7 @@ using Cirrious.MvvmCross.ViewModels;
 using Callera.Core.ViewModels;
 using Callera.Core;
 
-using Android.Views.InputMethods;
 using Callera.Core.ViewModels;
-using Android.Text;
 
 namespace Callera.Droid.Views
 {

@@ -72,6 +72,9 @@ namespace Callera.Droid.Views
                 case Resource.Id.miMyAccount:
                     _vm.ShowMyAccount();
                     return true;
+                case Resource.Id.miBasket:
+                    _vm.ShowBasket();
+                    return true;
             }
             return false;
         }
