@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using Callera.Core;
 using Callera.Core.Model;
+using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json;
 
 namespace Callera.Tests
@@ -25,9 +26,13 @@ namespace Callera.Tests
         /// <summary>The address the service was started on, http://127.0.0.1:PORT.</summary>
         public static string Address => Url.Substring(0, Url.Length - "/restservice.php".Length);
 
+        /// <summary>While true the service drops every connection (the phone has no network).</summary>
+        public static volatile bool Offline;
+
         static string Start()
         {
             var app = Stubs.Service.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            app.Use(async (ctx, next) => { if (Offline) ctx.Abort(); else await next(); });
             app.StartAsync().GetAwaiter().GetResult();
             var url = app.Urls.First().TrimEnd('/') + "/restservice.php";
             Environment.SetEnvironmentVariable("CALLERA_SERVICE_URL", url);

@@ -107,6 +107,8 @@ namespace RestSharp.Portable
 
         public async Task<IRestResponse> Execute(IRestRequest request)
         {
+            // A phone's network call never completes before the caller awaits it; a fast local answer could.
+            await Task.Yield();
             using (var message = new HttpRequestMessage(request.Method, BuildUri(request)))
             {
                 var body = request.Parameters.FirstOrDefault(p => p.Type == ParameterType.RequestBody);
