@@ -21,12 +21,6 @@ namespace Callera.Tests
             return line.Substring(1, line.IndexOf(']') - 1);
         }
 
-        static void Ok(Device device, string text)
-        {
-            Assert.True(device.WaitFor(text), device.Screen());
-            device.Tap("ok");
-        }
-
         [Fact]
         public void MyAccount_ShowsDetails_SaveChangesServiceAndLiftsAutoregistered_LogOutClearsSignIn()
         {
@@ -38,7 +32,7 @@ namespace Callera.Tests
             string email = data.Unprotect("email"), password = data.Unprotect("password");
 
             device.Menu("Friends");
-            Ok(device, "Please complete your account details.");
+            Phone.Ok(device, "Please complete your account details.");
             Assert.DoesNotContain("Friends", device.Top.GetType().Name);
 
             device.Menu("My account");
@@ -49,7 +43,7 @@ namespace Callera.Tests
             device.Type("Enter First Line of Address", "7 High Street");
             device.Type("Phone number", "0113 000 0000");
             device.Tap("Save");
-            Ok(device, "Your details have been saved.");
+            Phone.Ok(device, "Your details have been saved.");
             var info = Phone.Get<MagentoUpdateAccount>("account/getinfo/v1", email, password).Account;
             Assert.Equal(("Ann", "Other", "7 High Street", "0113 000 0000"), (info.CustomerFirstName, info.CustomerLastName, info.CustomerAddressLine1, info.CustomerPhone));
             Assert.Null(data.Unprotect("status"));
@@ -130,7 +124,7 @@ namespace Callera.Tests
             Assert.Contains("Gus User", device.Screen());
 
             device.Menu("Remove");
-            Ok(device, "You must select a friend to remove.");
+            Phone.Ok(device, "You must select a friend to remove.");
             device.Check(Below(device, "Gus User", "Select"));
             device.Menu("Confirm");
             Assert.True(device.WaitFor("Slim Jeans"), device.Screen());
@@ -154,9 +148,9 @@ namespace Callera.Tests
         static void Connect(Device device, string lastName)
         {
             device.Menu("Add");
-            Ok(device, "When you connect to a friend your wishlist will also be visible to them.");
+            Phone.Ok(device, "When you connect to a friend your wishlist will also be visible to them.");
             device.Menu("Submit");
-            Ok(device, "You must select a friend to connect with.");
+            Phone.Ok(device, "You must select a friend to connect with.");
             device.Type("Friend's name", lastName);
             device.Tap("Search");
             Assert.True(device.WaitFor("Test " + lastName), device.Screen());
@@ -193,7 +187,7 @@ namespace Callera.Tests
             device.Menu("Friends");
             Assert.True(device.WaitFor("Kit User"), device.Screen());
             Connect(device, name);
-            Ok(device, "Friend limit reached");
+            Phone.Ok(device, "Friend limit reached");
             Assert.True(device.WaitFor("SelectFriendsView"), device.Screen());
             Assert.DoesNotContain("Test " + name, device.Screen());
             Assert.Equal(three.OrderBy(e => e), Friends(me).OrderBy(e => e));

@@ -22,12 +22,6 @@ namespace Callera.Tests
             return device;
         }
 
-        static void DialogOk(Device device, string title)
-        {
-            Assert.True(device.WaitFor("(dialog) " + title), device.Screen());
-            device.Tap("ok");
-        }
-
         [Fact]
         public void SignIn_ChecksFields_RefusesWrongPassword_KeepsRightOnesAndCloses()
         {
@@ -54,7 +48,7 @@ namespace Callera.Tests
 
             device.Type("(Password)", "wrong-pw");
             device.Tap("Log in");
-            DialogOk(device, "Email or password incorrect");
+            Phone.Ok(device, "(dialog) Email or password incorrect");
             Assert.Contains("LoginView", device.Screen());
             Assert.Null(data.Unprotect("email"));
 
@@ -84,7 +78,7 @@ namespace Callera.Tests
             device.Type("nobody", email);
             device.Tap("Forgot password");
             Assert.Contains("Please check your email inbox", device.Screen());
-            DialogOk(device, "New password sent");
+            Phone.Ok(device, "(dialog) New password sent");
             Assert.True(device.WaitFor("WishList"), device.Screen());
             Assert.DoesNotContain("LoginView", device.Screen());
             // The old password no longer signs in (401, empty body).
@@ -119,7 +113,7 @@ namespace Callera.Tests
             device.Type("short", "password1");
             device.Type("(Last name)", "New");
             device.Tap("Register");
-            DialogOk(device, "You already have an account!");
+            Phone.Ok(device, "(dialog) You already have an account!");
             Assert.Contains("RegisterView", device.Screen());
 
             device.Type("alice@example.com", "nina@example");
@@ -129,7 +123,7 @@ namespace Callera.Tests
             var email = "n" + System.Guid.NewGuid().ToString("N") + "@example.com";
             device.Type("nina@example", email);
             device.Tap("Register");
-            DialogOk(device, "Registration complete");
+            Phone.Ok(device, "(dialog) Registration complete");
             Assert.True(device.WaitFor("WishList"), device.Screen());
             screen = device.Screen();
             Assert.DoesNotContain("RegisterView", screen);

@@ -48,6 +48,13 @@ namespace Callera.Tests
             return device;
         }
 
+        /// <summary>Waits for a dialog showing this text and taps its OK button.</summary>
+        public static void Ok(Device device, string text)
+        {
+            Assert.True(device.WaitFor(text), device.Screen());
+            device.Tap("ok");
+        }
+
         /// <summary>What the service answers for this account (GET, HTTP Basic).</summary>
         public static T Get<T>(string resource, string email, string password = "password1")
         {

@@ -41,9 +41,8 @@ namespace Callera.Tests
 
         static void Ok(Device device, string title, string message)
         {
-            Assert.True(device.WaitFor("(dialog) " + title), device.Screen());
-            Assert.Contains(message, device.Screen());
-            device.Tap("ok");
+            Assert.True(device.WaitFor(message), device.Screen());
+            Phone.Ok(device, "(dialog) " + title);
         }
 
         [Fact]
