@@ -65,7 +65,7 @@ namespace Callera.Tests
         public void MyTransactions_ListsTheAccountsPastPayments()
         {
             var email = ServiceFixture.NewAccount();
-            var cards = Call<MagentoPaymentCardList>(email, "account/paymentcards/add/v1?cardNumber=4111111111111111&cardExpiryMonth=12&cardExpiryYear=" + (DateTime.UtcNow.Year + 2) + "&cardCVV=123");
+            var cards = Phone.Card(email, "4111111111111111", "123");
             Call<MagentoQuote>(email, "cart/add/v1?productId=7&colour=Indigo&size=32R&quantity=1");
             var paid = Call<MagentoPaymentResponse>(email, "paymentprocessing/submit/v1?cardId=" + cards.Cards[0].Id);
             Assert.NotNull(paid.Id);
@@ -119,6 +119,19 @@ namespace Callera.Tests
 
             var device = Phone.SignedIn(me);
             Assert.Null(new MvxAndroidProtectedData().Unprotect("status"));
+            // Friends that failed to load: nothing is selected to remove or view.
+            ServiceFixture.Drop = "friends/getfriends/v1";
+            device.Menu("Friends");
+            ServiceFixture.Drop = null;
+            Phone.Ok(device, "Could not retrieve payment cards");
+            foreach (var (menu, message) in new[] { ("Remove", "You must select a friend to remove."), ("Confirm", "You must select a friend to view their wishlist.") })
+            {
+                device.Menu(menu);
+                Phone.Ok(device, message);
+            }
+            device.Back();
+            Assert.True(device.WaitFor("miBasket"), device.Screen());
+
             device.Menu("Friends");
             Assert.True(device.WaitFor("Hal User"), device.Screen());
             Assert.Contains("Gus User", device.Screen());

@@ -1,21 +1,15 @@
 // Jobs 19-20: the basket (WishList menu → Basket, choose a store) and checkout (passcode, card, address, payment, receipt).
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Text;
 using System.Text.RegularExpressions;
 using Android.Host;
 using Callera.Core.Model;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace Callera.Tests
 {
     public class BasketJobsTests
     {
-        static readonly HttpClient _http = new HttpClient();
-
         [Fact]
         public void Basket_FriendNotice_ScanAddsThroughProduct_RemoveRefreshClear_AndMenus()
         {
@@ -68,14 +62,25 @@ namespace Callera.Tests
         }
 
         [Fact]
-        public void Basket_ShowsOneRowPerUnit_DeliveryChargedUnderFifty_FreeFromFifty()
+        public void Basket_ShowsOneRowPerUnit_DeliveryChargedUnderFifty_FreeFromFifty_FailedCallsKeepIt()
         {
             var email = ServiceFixture.NewAccount();
             AddToCart(email, 6, 3, "Black", "6-11");
+            ServiceFixture.Drop = "friends/checkwishlists/v1";
             var device = OpenBasket(email, "Riverside Shoes");
+            ServiceFixture.Drop = null;
             Assert.True(device.WaitFor("Wool Socks"), device.Screen());
             var screen = device.Screen();
             Assert.Equal(3, Count(screen, "Wool Socks"));
+
+            // A failed remove says so and leaves the basket as it was.
+            ServiceFixture.Drop = "cart/remove/v1.1";
+            device.Tap("Remove");
+            device.Tap("ok");
+            ServiceFixture.Drop = null;
+            Phone.Ok(device, "Could not remove product from basket");
+            Assert.Equal(3, Count(device.Screen(), "Wool Socks"));
+            Assert.Equal(3, Assert.Single(Phone.Get<MagentoQuote>("cart/v1", email).Items).Quantity);
             Assert.Contains("£3.95", screen);
             Assert.Contains("£24.92", screen);
 
@@ -94,7 +99,7 @@ namespace Callera.Tests
         {
             var email = ServiceFixture.NewAccount();
             Address(email, "9 High St", "Leeds", "LS1 1AA", "0113 000");
-            Phone.Get<MagentoPaymentCardList>("account/paymentcards/add/v1?cardNumber=5555555555554444&cardExpiryMonth=12&cardExpiryYear=" + (DateTime.UtcNow.Year + 1) + "&cardCVV=321", email);
+            Phone.Card(email, "5555555555554444", "321");
             AddToCart(email, 4, 1, "White", "9");
             var device = OpenBasket(email, "Riverside Shoes");
             Assert.True(device.WaitFor("Canvas Trainers"), device.Screen());
@@ -181,11 +186,17 @@ namespace Callera.Tests
             Assert.True(device.WaitFor("Wool Jumper"), device.Screen());
             device.Tap("Checkout");
             Assert.True(device.WaitFor("Verification"), device.Screen());
+            // Cards that failed to load: nothing is selected to remove or confirm.
+            ServiceFixture.Drop = "account/paymentcards/all/v1";
             Keys(device, "12345");
+            ServiceFixture.Drop = null;
+            Phone.Ok(device, "Could not retrieve payment cards");
             Assert.True(device.WaitFor("menu_item_add_www"), device.Screen());
-            device.Menu("Confirm");
-            Assert.Contains("No card selected", device.Screen());
-            device.Tap("ok");
+            foreach (var menu in new[] { "Remove", "Confirm" })
+            {
+                device.Menu(menu);
+                Phone.Ok(device, "No card selected");
+            }
             device.Menu("Add");
             device.Tap("ok");
             Assert.Contains("Error: Address Required", device.Screen());
@@ -228,7 +239,7 @@ namespace Callera.Tests
         {
             var email = ServiceFixture.NewAccount();
             Address(email, "9 High St", "Leeds", "LS1 1AA", "0113 000");
-            Phone.Get<MagentoPaymentCardList>("account/paymentcards/add/v1?cardNumber=4111111111111111&cardExpiryMonth=12&cardExpiryYear=" + (DateTime.UtcNow.Year + 1) + "&cardCVV=123", email);
+            Phone.Card(email, "4111111111111111", "123");
             var device = OpenBasket(email, "The Denim Depot");
             Assert.True(device.WaitFor("Your basket is empty"), device.Screen());
             device.Tap("Checkout");
@@ -288,12 +299,7 @@ namespace Callera.Tests
             device.Type(fields[3], cvv);
         }
 
-        static void Address(string email, string line1, string line2, string line3, string phone)
-        {
-            var info = new MagentoShippingAccountInfo { CustomerShippingAddressLine1 = line1, CustomerShippingAddressLine2 = line2, CustomerShippingAddressLine3 = line3, CustomerPhone = phone };
-            var request = new HttpRequestMessage(HttpMethod.Post, ServiceFixture.Url + "/account/shipping/v1") { Content = new StringContent(JsonConvert.SerializeObject(info), Encoding.UTF8, "application/json") };
-            request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(email + ":password1")));
-            _http.Send(request).EnsureSuccessStatusCode();
-        }
+        static void Address(string email, string line1, string line2, string line3, string phone) =>
+            Phone.Get<MagentoUpdateShipping>("account/shipping/v1", email, body: new MagentoShippingAccountInfo { CustomerShippingAddressLine1 = line1, CustomerShippingAddressLine2 = line2, CustomerShippingAddressLine3 = line3, CustomerPhone = phone });
     }
 }

@@ -10,12 +10,17 @@ namespace Callera.Tests
     public class CoreRulesTests
     {
         [Fact]
-        public void MessageInfo_NoneForOkOrMissingError()
+        public void MessageInfo_NoneForOkOrAWarningWithoutText_AnErrorWithoutTextStillShows()
         {
             Assert.Null(new ResponseInfo { Status = ResponseStatus.Ok, Error = "ignored" }.GetMessageInfo("Title"));
-            Assert.Null(new ResponseInfo { Status = ResponseStatus.Error, Error = null }.GetMessageInfo("Title"));
-            Assert.Null(new ResponseInfo { Status = ResponseStatus.Error, Error = "" }.GetMessageInfo("Title"));
+            Assert.Null(new ResponseInfo { Status = ResponseStatus.Warning, Error = "" }.GetMessageInfo("Title"));
             Assert.Null(((ResponseInfo)null).GetMessageInfo("Title"));
+            foreach (var status in new[] { ResponseStatus.Error, ResponseStatus.UnknownError })
+            {
+                var error = new ResponseInfo { Status = status, Error = null }.GetMessageInfo("Title");
+                Assert.Equal("An unknown error occurred.", error["message"]);
+                Assert.Equal("Ok", error["positive_button"]);
+            }
         }
 
         [Fact]
@@ -27,7 +32,7 @@ namespace Callera.Tests
             Assert.Equal("Continue", warning["positive_button"]);
             Assert.Equal("Fix Issue", warning["positive_negative"]);
 
-            foreach (var status in new[] { ResponseStatus.Error, ResponseStatus.UnknownError })
+            foreach (var status in new[] { ResponseStatus.Error, ResponseStatus.UnknownError, ResponseStatus.Unauthorised })
             {
                 var error = new ResponseInfo { Status = status, Error = "Failed" }.GetMessageInfo("Basket");
                 Assert.Equal("Failed", error["message"]);

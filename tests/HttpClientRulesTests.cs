@@ -15,12 +15,12 @@ namespace Callera.Tests
         static HttpHelper Client(string email, string password) => App.HttpHelper = new HttpHelper(Constants.ServiceUrl, "", email, password);
 
         [Fact]
-        public async Task NonOkAnswerWithBodyComesBackTaggedOk()
+        public async Task NonOkAnswerWithBodyKeepsItsStatus()
         {
             Client(_email, "password1");
             // The service leaves out cart/status/v1: 404 with a ResponseInfo body.
             var r = await new MagentoHelper().IsProductInCart(1, "003112488407");
-            Assert.Equal(HttpStatusCode.OK, r.StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, r.StatusCode);
             Assert.Equal(ResponseStatus.UnknownError, r.Data.Status);
         }
 

@@ -1,12 +1,14 @@
 // Test helper: starts the app from its launcher activity in the Android stand-in, on a fresh device folder,
 // against the service replacement, and reads what the service holds for an account.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using Android.Host;
 using Beezy.MvvmCross.Plugins.SecureStorage.Droid;
+using Callera.Core.Model;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -55,13 +57,19 @@ namespace Callera.Tests
             device.Tap("ok");
         }
 
-        /// <summary>What the service answers for this account (GET, HTTP Basic).</summary>
-        public static T Get<T>(string resource, string email, string password = "password1")
+        /// <summary>Adds a card expiring next December to the account, in a POST body as the app sends it.</summary>
+        public static MagentoPaymentCardList Card(string email, string pan, string cvv) => Get<MagentoPaymentCardList>("account/paymentcards/add/v1", email,
+            body: new Dictionary<string, string> { ["cardNumber"] = pan, ["cardExpiryMonth"] = "12", ["cardExpiryYear"] = (DateTime.UtcNow.Year + 1).ToString(), ["cardCVV"] = cvv });
+
+        /// <summary>What the service answers for this account (GET, or POST of a JSON body; HTTP Basic).</summary>
+        public static T Get<T>(string resource, string email, string password = "password1", object body = null)
         {
-            var request = new HttpRequestMessage(HttpMethod.Get, ServiceFixture.Url + "/" + resource);
+            var request = new HttpRequestMessage(body == null ? HttpMethod.Get : HttpMethod.Post, ServiceFixture.Url + "/" + resource);
+            if (body != null)
+                request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
             request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(email + ":" + password)));
-            var body = _http.Send(request).Content.ReadAsStringAsync().GetAwaiter().GetResult();
-            return JsonConvert.DeserializeObject<T>(body);
+            var answer = _http.Send(request).Content.ReadAsStringAsync().GetAwaiter().GetResult();
+            return JsonConvert.DeserializeObject<T>(answer);
         }
     }
 }

@@ -91,6 +91,13 @@ namespace Callera.Tests
             Assert.True(device.WaitFor("The Denim Depot"), device.Screen());
             foreach (var store in new[] { "Northgate Outfitters", "Unknown Store", "Riverside Shoes" })
                 Assert.Contains(store, device.Screen());
+            // Back on the typed-name dialog returns with the store as it was.
+            device.Menu("menu_item_changestore_www");
+            device.Back();
+            Assert.IsType<AddNewProductViewModel>(device.TopViewModel);
+            Assert.Contains("Unknown Store", device.Screen());
+            device.Menu("menu_photo_www");
+            Assert.True(device.WaitFor("The Denim Depot"), device.Screen());
             device.Menu("menu_item_changestore_www");
             device.Type("txtStorename", "the denim depot");
             device.Tap("btnSubmit");
@@ -120,17 +127,19 @@ namespace Callera.Tests
         }
 
         [Fact]
-        public void Scan_NotFoundOrInSeveralStores_StaysOnAddProductToTag()
+        public void Scan_NotFoundOrInSeveralStoresOrAFailedSearch_StaysOnAddProductToTag()
         {
             var device = Phone.SignedIn(ServiceFixture.NewAccount());
             AddProduct(device);
-            foreach (var code in new[] { "003112488407", "000000000000" })
+            foreach (var (code, drop) in new[] { ("003112488407", null), ("000000000000", null), ("003200711929", "products/search/barcode/v1") })
             {
                 device.Menu("menu_scanbarcode_www");
                 Assert.True(device.WaitFor("Scanner"), device.Screen());
                 device.Type("seen", code);
+                ServiceFixture.Drop = drop;
                 device.Tap("scan");
                 Assert.True(device.WaitFor(code), device.Screen());
+                ServiceFixture.Drop = null;
                 Assert.IsType<AddNewProductViewModel>(device.TopViewModel);
                 Assert.Contains("Unknown Store", device.Screen());
             }
@@ -181,6 +190,20 @@ namespace Callera.Tests
             }
             Assert.Empty(Wishes(email));
             Assert.Empty(device.Errors);
+
+            // A failed upload keeps the saved post for the next start.
+            ServiceFixture.Drop = "products/single/addimage/v1";
+            try
+            {
+                device = Phone.Launch();
+                Ok(device, "Upload Notification", "You have a saved post to be uploaded.");
+                Ok(device, "Product Add Error", "Image upload failure");
+            }
+            finally
+            {
+                ServiceFixture.Drop = null;
+            }
+            Assert.Empty(Wishes(email));
 
             device = Phone.Launch();
             Ok(device, "Upload Notification", "You have a saved post to be uploaded.");

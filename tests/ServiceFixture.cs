@@ -29,10 +29,13 @@ namespace Callera.Tests
         /// <summary>While true the service drops every connection (the phone has no network).</summary>
         public static volatile bool Offline;
 
+        /// <summary>While set, the service drops the connection of each request to the resource ending so.</summary>
+        public static volatile string Drop;
+
         static string Start()
         {
             var app = Stubs.Service.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
-            app.Use(async (ctx, next) => { if (Offline) ctx.Abort(); else await next(); });
+            app.Use(async (ctx, next) => { if (Offline || (Drop != null && ctx.Request.Path.Value.EndsWith(Drop))) ctx.Abort(); else await next(); });
             app.StartAsync().GetAwaiter().GetResult();
             var url = app.Urls.First().TrimEnd('/') + "/restservice.php";
             Environment.SetEnvironmentVariable("CALLERA_SERVICE_URL", url);

@@ -17,7 +17,8 @@ namespace Callera.Tests
             {
                 Assert.Contains(image, device.Screen());
                 Assert.Contains(image == "Instruct5" ? "FINISH" : "NEXT", device.Screen());
-                device.Tap("btnGetStarted");
+                // Back on a page goes on as its button does.
+                if (image == "AddProduct1") device.Back(); else device.Tap("btnGetStarted");
             }
 
             Assert.True(device.WaitFor("My Account"), device.Screen());
@@ -39,6 +40,28 @@ namespace Callera.Tests
             var device = Phone.SignedIn("alice@example.com", "alice-pw1");
             var screen = device.Screen();
             Assert.Contains("Northgate Outfitters", screen);
+            Assert.Empty(device.Errors);
+        }
+
+        [Fact]
+        public void ReturningSignIn_OfflineAtStart_FriendsMenuSignsInThenOpensFriends()
+        {
+            var email = ServiceFixture.NewAccount();
+            Phone.NewDevice(email);
+            ServiceFixture.Offline = true;
+            Device device;
+            try
+            {
+                device = Phone.Launch();
+                Phone.Ok(device, "Offline Mode");
+                Phone.Ok(device, "Please check your network connection.");
+            }
+            finally
+            {
+                ServiceFixture.Offline = false;
+            }
+            device.Menu("Friends");
+            Assert.True(device.WaitFor("SelectFriendsView"), device.Screen());
             Assert.Empty(device.Errors);
         }
     }

@@ -21,9 +21,10 @@ namespace Callera.Core
 
             var dict = new Dictionary<string, string>();
             dict["title"] = messageTitle;
-            dict["message"] = status.Error;
+            // An error without its own text still shows, with a general message.
+            dict["message"] = string.IsNullOrEmpty(status.Error) ? Strings.HttpUnknownStatusMessage : status.Error;
 
-            if (string.IsNullOrEmpty(status.Error) || status.Status == ResponseStatus.Ok)
+            if (status.Status == ResponseStatus.Ok || (string.IsNullOrEmpty(status.Error) && status.Status == ResponseStatus.Warning))
             {
                 return (null);
             }
@@ -37,6 +38,7 @@ namespace Callera.Core
                     break;
                 case ResponseStatus.Error:
                 case ResponseStatus.UnknownError:
+                case ResponseStatus.Unauthorised:
                     dict["positive_button"] = "Ok";
                     break;
             }

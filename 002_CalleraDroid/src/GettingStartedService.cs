@@ -57,8 +57,10 @@ namespace Callera.Droid
 
             // This is the same view as buttonText, looked up again by the same id.
             var textViewSubmit = dialog.FindViewById<TextView>(Resource.Id.btnGetStarted);
-            // Always completes with true; the caller decides whether another page follows.
-            textViewSubmit.Click += (s, e) => { tcs.SetResult(true); dialog.Hide(); };
+            // Always completes with true, by the button or by back; the caller decides whether
+            // another page follows.
+            textViewSubmit.Click += (s, e) => { tcs.SetResult(true); dialog.Dismiss(); };
+            dialog.CancelEvent += (s, e) => tcs.SetResult(true);
 
             dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
             dialog.Show();

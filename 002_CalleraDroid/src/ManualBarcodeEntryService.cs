@@ -32,13 +32,14 @@ namespace Callera.Droid
             var titleTextView = dialog.FindViewById<EditText>(Resource.Id.txtBarcode);
 
             var textViewSubmit = dialog.FindViewById<TextView>(Resource.Id.btnSubmit);
-            // The result is set on the first tap only; a second tap before the dialog hides would
+            // The result is set on the first tap only; a second tap before the dialog closes would
             // make SetResult throw.
-            textViewSubmit.Click += (s, e) => { tcs.SetResult(titleTextView.Text); dialog.Hide(); };
+            textViewSubmit.Click += (s, e) => { tcs.SetResult(titleTextView.Text); dialog.Dismiss(); };
 
             var textViewNext = dialog.FindViewById<TextView>(Resource.Id.btnCancel);
-            // Cancel completes with null so callers can tell it apart from an empty entry.
-            textViewNext.Click += (s, e) => { tcs.SetResult(null); dialog.Hide(); };
+            // Cancel, like back, completes with null so callers can tell it apart from an empty entry.
+            textViewNext.Click += (s, e) => { tcs.SetResult(null); dialog.Dismiss(); };
+            dialog.CancelEvent += (s, e) => tcs.SetResult(null);
 
             dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
             dialog.Show();

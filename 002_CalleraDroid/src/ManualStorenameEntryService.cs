@@ -31,13 +31,14 @@ namespace Callera.Droid
             var titleTextView = dialog.FindViewById<EditText>(Resource.Id.txtStorename);
 
             var textViewSubmit = dialog.FindViewById<TextView>(Resource.Id.btnSubmit);
-            // Completing the task twice throws, so each button completes it once and then hides
+            // Completing the task twice throws, so each button completes it once and then closes
             // the dialog.
-            textViewSubmit.Click += (s, e) => { tcs.SetResult(titleTextView.Text); dialog.Hide(); };
+            textViewSubmit.Click += (s, e) => { tcs.SetResult(titleTextView.Text); dialog.Dismiss(); };
 
             var textViewNext = dialog.FindViewById<TextView>(Resource.Id.btnCancel);
-            // Null means cancelled; an empty field still yields the empty text.
-            textViewNext.Click += (s, e) => { tcs.SetResult(null); dialog.Hide(); };
+            // Null means cancelled, by the button or by back; an empty field still yields the empty text.
+            textViewNext.Click += (s, e) => { tcs.SetResult(null); dialog.Dismiss(); };
+            dialog.CancelEvent += (s, e) => tcs.SetResult(null);
 
             dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
             dialog.Show();

@@ -1,4 +1,4 @@
-// Stands in for Android.App (activities, dialogs, action bar), Android.Support.V4.App.DialogFragment and
+// Stands in for Android.App (activities, dialogs, action bar), Android.Resource (android.R ids), Android.Support.V4.App.DialogFragment and
 // Android.Runtime; activities run their lifecycle on the device's main thread (Android.Host.Device).
 using System;
 using System.Reflection;
@@ -25,7 +25,8 @@ namespace Android.App
     {
         public string Title { get; set; }
         public void SetBackgroundDrawable(Drawable d) { }
-        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) { }
+        internal bool HomeAsUp;
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => HomeAsUp = showHomeAsUp;
         public void SetIcon(Drawable icon) { }
     }
 
@@ -96,6 +97,7 @@ namespace Android.App
         public void SetContentView(int layoutResID) => Content = LayoutInflater.Inflate(Device.Current.Name("Layout", layoutResID), null);
         public T FindViewById<T>(int id) where T : View => Content?.FindViewById<T>(id);
         public void Hide() => Showing = false;
+        public event EventHandler CancelEvent;
 
         public void Show()
         {
@@ -104,7 +106,7 @@ namespace Android.App
             Device.Current.Dialogs.Add(this);
         }
 
-        internal void Dismiss()
+        public void Dismiss()
         {
             Showing = false;
             Device.Current.Dialogs.Remove(this);
@@ -114,6 +116,19 @@ namespace Android.App
         {
             Dismiss();
             Canceled?.Invoke();
+            CancelEvent?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
+
+namespace Android
+{
+    // Android's own resources (android.R): the id of the action bar's up arrow.
+    public static class Resource
+    {
+        public static class Id
+        {
+            public const int Home = 16908332;
         }
     }
 }

@@ -89,6 +89,7 @@ namespace Android.Host
         public void Menu(string id) => Do(() =>
         {
             var item = Top?.Menu?.Items.FirstOrDefault(i => i.IdName == id || string.Equals(i.Title, id, StringComparison.OrdinalIgnoreCase))
+                ?? (id == "home" && Top?.ActionBar.HomeAsUp == true ? new MenuItem { IdName = id, ItemId = Android.Resource.Id.Home, Title = "Up" } : null)
                 ?? throw new ArgumentException("No menu item " + id);
             Top.OnMenuItemSelected(0, item);
         });
@@ -157,6 +158,7 @@ namespace Android.Host
             sb.AppendLine(a.ActionBar.Title ?? (string.IsNullOrEmpty(a.Label) ? a.GetType().Name : a.Label));
             if (d == null)
             {
+                if (a.ActionBar.HomeAsUp) sb.AppendLine("(menu) home: Up");
                 foreach (var m in a.Menu?.Items ?? new List<MenuItem>()) sb.AppendLine("(menu) " + m.IdName + ": " + m.Title);
                 Walk(a.Content, 0, sb, numbered);
             }

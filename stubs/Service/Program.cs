@@ -161,8 +161,12 @@ namespace Stubs.Service
 
                 ["account/paymentcards/add/v1"] = r =>
                 {
-                    string pan = r.S("cardNumber") ?? "", cvv = r.S("cardCVV") ?? "";
-                    int m = r.I("cardExpiryMonth"), y = r.I("cardExpiryYear"), now = DateTime.UtcNow.Year * 12 + DateTime.UtcNow.Month;
+                    // The card arrives as a JSON body of named fields, never in the query string.
+                    var f = r.Json<Dictionary<string, string>>();
+                    string pan = f.GetValueOrDefault("cardNumber") ?? "", cvv = f.GetValueOrDefault("cardCVV") ?? "";
+                    int.TryParse(f.GetValueOrDefault("cardExpiryMonth"), out var m);
+                    int.TryParse(f.GetValueOrDefault("cardExpiryYear"), out var y);
+                    int now = DateTime.UtcNow.Year * 12 + DateTime.UtcNow.Month;
                     if (y < 100) y += 2000;
                     var error = pan.Length < 16 || !pan.All(char.IsDigit) ? "The card number must have at least 16 digits"
                         : m < 1 || m > 12 ? "The expiry month is invalid"

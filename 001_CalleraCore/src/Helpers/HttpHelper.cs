@@ -78,8 +78,8 @@ namespace Callera.Core.Helpers
                     ReportError(response);
                 }
 
-                // Any non-OK reply that still has a body falls through to here and is returned
-                // tagged as OK; the real status code is not passed on.
+                // Any reply that still has a body falls through to here and is returned with its
+                // real status code, so callers can tell a failure from success.
                 if (response.RawBytes.Length > 0)
                 {
 
@@ -87,7 +87,7 @@ namespace Callera.Core.Helpers
 
                     T t = JsonConvert.DeserializeObject<T>(responseResult);
 
-                    return new HttpResponse<T>(HttpStatusCode.OK, t);
+                    return new HttpResponse<T>(response.StatusCode, t);
                 }
             }
 
@@ -134,7 +134,7 @@ namespace Callera.Core.Helpers
                 // any download failure.
                 if (Uri.TryCreate(url, UriKind.Absolute, out uri))
                 {
-                    HttpClient h = new HttpClient();
+                    using HttpClient h = new HttpClient();
                     var r = await h.GetByteArrayAsync(uri);
                     return r;
                 }

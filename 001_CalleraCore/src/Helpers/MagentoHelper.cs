@@ -3,6 +3,7 @@ using Callera.Core.Model;
 using RestSharp.Portable;
 using System.Collections.Generic;
 using System;
+using System.Linq;
 using System.Net.Http;
 using Beezy.MvvmCross.Plugins.SecureStorage;
 using Cirrious.CrossCore;
@@ -404,6 +405,11 @@ namespace Callera.Core.Helpers
                 {
                     Name = "productId",
                     Value = productId
+                },
+                new Parameter
+                {
+                    Name = "storeId",
+                    Value = storeId
                 }
             };
 
@@ -477,7 +483,8 @@ namespace Callera.Core.Helpers
 
             };
 
-            return await App.HttpHelper.Execute<MagentoPaymentCardList>(resource, parameters, HttpMethod.Get, null);
+            // The card details go in the body of a POST, never in the URL.
+            return await App.HttpHelper.Execute<MagentoPaymentCardList>(resource, new List<Parameter>(), HttpMethod.Post, parameters.ToDictionary(p => p.Name, p => p.Value));
         }
 
         public async Task<HttpResponse<MagentoPaymentCardList>>RemovePaymentCard(int cardId)

@@ -192,8 +192,9 @@ namespace Callera.Core.ViewModels
 			{
 				// Rebuilding from _searches replaces every item, so the collection handler unhooks
 				// the old items and hooks the new ones. Only the item whose e-mail matches stays
-				// selected, which keeps at most one selection across results.
-				UpdateSearchesList(_searches, friendListItem.FriendEmail);
+				// selected, which keeps at most one selection across results; an unselected item
+				// leaves none selected.
+				UpdateSearchesList(_searches, friendListItem.Selected ? friendListItem.FriendEmail : null);
 			}
 		}
 

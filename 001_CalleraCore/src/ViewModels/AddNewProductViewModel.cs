@@ -63,10 +63,9 @@ namespace Callera.Core.ViewModels
 				} 
 
 				if (_addStoreToken != null) {
-					// This unsubscribes a NewFriendAddedMessage, while ChooseStore subscribed a
-					// StoreAddedMessage with this token. Clearing the field here means StoreAdded
-					// can no longer unsubscribe the handler itself.
-					Mvx.Resolve<IMvxMessenger> ().Unsubscribe<NewFriendAddedMessage> (_addStoreToken);
+					// Drops the StoreAddedMessage subscription that ChooseStore made on the app's
+					// messenger, so a later message no longer changes the store being posted.
+					App.Messenger.Unsubscribe<StoreAddedMessage> (_addStoreToken);
 					_addStoreToken = null;
 				}
 				var source = new CancellationTokenSource ();
@@ -201,8 +200,8 @@ namespace Callera.Core.ViewModels
 				var response = await App.MagentoHelper.SearchGenericProduct (Barcode);
                 // A product is opened directly only when it exists in exactly one store, since
                 // response.Data.Store is read as a single store. Codes "not found" and "multiple
-                // stores" leave the user on this screen to tag a store.
-                if (response.Data.TaskSpecificCode != (int)GetProductResponseCode.ProductNotFound
+                // stores", and a failed search, leave the user on this screen to tag a store.
+                if (response.Data != null && response.Data.TaskSpecificCode != (int)GetProductResponseCode.ProductNotFound
                     && response.Data.TaskSpecificCode != (int)GetProductResponseCode.ProductInMultipleStores)
                 {
                     Store = response.Data.Store;
@@ -246,7 +245,8 @@ namespace Callera.Core.ViewModels
 				App.Messenger.Unsubscribe<StoreAddedMessage> (_addStoreToken);
 				_addStoreToken = null;
 			}
-			_storename = message.Storename;
+			// A cancelled store entry sends no name, and the store chosen before stays.
+			_storename = message.Storename ?? _storename;
 			RaiseAllPropertiesChanged ();
 
 		}

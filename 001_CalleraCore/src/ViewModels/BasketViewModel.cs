@@ -52,7 +52,7 @@ namespace Callera.Core.ViewModels
             if (_store != null)
             {
                 var wishResponse = await App.MagentoHelper.CheckWishLists(_store.Name);
-                if (wishResponse.Data.ResponseValue)
+                if (wishResponse.Data != null && wishResponse.Data.ResponseValue)
                 {
                     await ShowMessage("One of your friends has an item on their wish list from this store."
                         , "Did you know...?"
@@ -288,10 +288,13 @@ namespace Callera.Core.ViewModels
                 ShowProgressDialog(Strings.LoadingRemovingFromBasket);
                 var cart = await App.MagentoHelper.RemoveFromCart(cartItemId, false);
                 HideProgressDialog();
-                // A null response closes the basket screen instead of showing an error.
+                // A null response closes the basket screen; on any other error the message shows
+                // and the current basket is left unchanged.
                 bool responseError = cart == null;
                 if (responseError) { Close(this); return; }
-                UpdateBasket(cart.Data);
+                if (!await cart.DisplayMessageIfError(Strings.RemoveProductFromBasketError, cart.Data == null)
+                    && !await cart.Data.DisplayMessageIfError(Strings.RemoveProductFromBasketError))
+                    UpdateBasket(cart.Data);
             }
         }
         public void Refresh()

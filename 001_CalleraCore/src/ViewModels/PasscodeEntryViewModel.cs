@@ -18,6 +18,7 @@ namespace Callera.Core.ViewModels
         private MagentoStore _store;
 
         private string _createFirstSetOfDigits, _createSecondSetOfDigits;
+        private string _currentPasscode;
 
         private MvxCommand<string> _keypadButtonCommand;
         private MvxCommand _backspaceCommand;
@@ -93,15 +94,14 @@ namespace Callera.Core.ViewModels
             }
 
             // Five digits completes an entry; every branch below clears Digits or leaves this
-            // screen, except a failed verification request, which leaves all five digits in place
-            // so further key presses make the length exceed five and never reach this check again
-            // until backspace brings it back to five.
+            // screen.
             if (Digits.Length == 5)
             {
                 switch (_entryType)
                 {
                     case PasscodeEntryType.Verification:
                     case PasscodeEntryType.Validate:
+                    case PasscodeEntryType.Change:
 
                         this.ShowProgressDialog("verifying");
 
@@ -115,6 +115,7 @@ namespace Callera.Core.ViewModels
                             || verifyPasscodeResponse.Data.Status == ResponseStatus.UnknownError)
                         {
                             await ShowMessage(Strings.PleaseTryAgainLater, "Verification failed", Strings.Ok, null);
+                            Digits = string.Empty;
                         }
                         else if (!verifyPasscodeResponse.Data.ResponseValue)
                         {
@@ -123,12 +124,20 @@ namespace Callera.Core.ViewModels
                         }
                         else
                         {
-                            // Validate leads to the account page; Verification leads to checkout
-                            // with the verified passcode.
+                            // Validate leads to the account page; Change keeps the verified
+                            // passcode and goes on to enter and confirm the new one as in Create;
+                            // Verification leads to checkout with the verified passcode.
                             if (_entryType == PasscodeEntryType.Validate)
                             {
                                 this.ShowViewModel<MyAccountViewModel>();
                                 this.Close(this);
+                            }
+                            else if (_entryType == PasscodeEntryType.Change)
+                            {
+                                _currentPasscode = _digits;
+                                _entryType = PasscodeEntryType.Create;
+                                Digits = string.Empty;
+                                this.RaisePropertyChanged(() => PageTitle);
                             }
                             else
                                 ContinueToCheckout(_digits);
@@ -165,8 +174,8 @@ namespace Callera.Core.ViewModels
                                 this.ShowProgressDialog("confirming");
 
                                 // An empty current passcode is passed because none exists yet when
-                                // creating one.
-                                var createPasscodeResponse = await App.MagentoHelper.ChangePasscode(string.Empty, _createSecondSetOfDigits);
+                                // creating one; a change passes the one verified first.
+                                var createPasscodeResponse = await App.MagentoHelper.ChangePasscode(_currentPasscode ?? string.Empty, _createSecondSetOfDigits);
 
                                 this.HideProgressDialog();
 
@@ -182,6 +191,8 @@ namespace Callera.Core.ViewModels
                                     _createSecondSetOfDigits = null;
                                     this.RaisePropertyChanged(() => PageTitle);
                                 }
+                                else if (_currentPasscode != null)
+                                    this.Close(this);
                                 else
                                     ContinueToCheckout(_createSecondSetOfDigits);
                             }

@@ -50,9 +50,7 @@ namespace Callera.Core.ViewModels
 				// and so on), since they read _product directly rather than storing their own
 				// values.
 				RaiseAllPropertiesChanged();
-				// "InWishlist" does not match any property on this class (the getter is
-				// IsInWishlist); it is raised by name string alone.
-				RaisePropertyChanged("InWishlist");
+				RaisePropertyChanged(() => IsInWishlist);
 			}
         }
 
@@ -306,9 +304,8 @@ namespace Callera.Core.ViewModels
             }
             else
             {
-                // Compound OR means the live-product buttons, once shown, stay shown even if a
-                // later scan loads a product whose price is 0.
-                ShowLiveProductButtons |= response.Data.Product.Price != 0;
+                // Each loaded product decides afresh, so a rescanned product priced 0 hides them.
+                ShowLiveProductButtons = response.Data.Product.Price != 0;
                 Product = response.Data.Product;
             }
 
@@ -573,7 +570,7 @@ namespace Callera.Core.ViewModels
                     if(response.Data!=null && response.Data.Items != null)
                     {
                         Product.InWishlist = false;
-                        RaisePropertyChanged("InWishlist");
+                        RaisePropertyChanged(() => IsInWishlist);
                         wishlist = response.Data;
                         await ShowMessage("This product is no longer in your wishlist.", "Product removed", "Ok");
                     }
@@ -588,7 +585,7 @@ namespace Callera.Core.ViewModels
                     if(response.Data != null && response.Data.Items != null)
                     {
                         Product.InWishlist = true;
-                        RaisePropertyChanged("InWishlist");
+                        RaisePropertyChanged(() => IsInWishlist);
                         wishlist = response.Data;
                         // The second button returns to the wishlist by closing this screen; the
                         // wishlist message below is still published after Close.

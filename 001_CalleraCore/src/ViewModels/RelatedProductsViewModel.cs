@@ -92,7 +92,7 @@ namespace Callera.Core.ViewModels
                     HttpResponse<MagentoWishList> response = await App.MagentoHelper.AddToWishList(selected.Id);
                     if (response.Data == null)
                     {
-                        selected.ChangeWishListStateWithoutEvent(true);
+                        selected.ChangeWishListStateWithoutEvent(false);
                     }
                 }
                 else
@@ -100,7 +100,7 @@ namespace Callera.Core.ViewModels
                     HttpResponse<MagentoWishList> response = await App.MagentoHelper.RemoveFromWishList(new MagentoProduct { Id = selected.Id });
                     if (response.Data == null)
                     {
-                        selected.ChangeWishListStateWithoutEvent(false);
+                        selected.ChangeWishListStateWithoutEvent(true);
                     }
                 }
             }

@@ -145,7 +145,7 @@ namespace Callera.Core.ViewModels
 
         /// <summary>
         /// Selecting one friend rebuilds the list with only that email selected, clearing any
-        /// earlier selection.
+        /// earlier selection; unselecting it leaves none selected.
         /// </summary>
         private void FriendsListItem_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
@@ -153,7 +153,7 @@ namespace Callera.Core.ViewModels
 
             if (e.PropertyName == "Selected")
             {
-                UpdateFriendsList(_friends, item.FriendEmail);
+                UpdateFriendsList(_friends, item.Selected ? item.FriendEmail : null);
             }
         }
 
@@ -163,7 +163,8 @@ namespace Callera.Core.ViewModels
         /// </summary>
         public async void RemoveFriend()
         {
-            FriendsListItem friend = _friendsListItems.FirstOrDefault(a => a.Selected);
+            // When the friends failed to load there is no list, and nothing counts as selected.
+            FriendsListItem friend = _friendsListItems == null ? null : _friendsListItems.FirstOrDefault(a => a.Selected);
             if (friend == null)
             {
                 await ShowMessage("You must select a friend to remove.", "Remove Friend", Strings.Ok);
@@ -192,7 +193,8 @@ namespace Callera.Core.ViewModels
 
         public async void Confirm()
         {
-            FriendsListItem friend = _friendsListItems.FirstOrDefault(a => a.Selected);
+            // When the friends failed to load there is no list, and nothing counts as selected.
+            FriendsListItem friend = _friendsListItems == null ? null : _friendsListItems.FirstOrDefault(a => a.Selected);
             if (friend == null)
             {
                 await ShowMessage("You must select a friend to view their wishlist.", "View Friend's Wishlist", Strings.Ok);

@@ -183,7 +183,8 @@ namespace Callera.Core.ViewModels
 
 		public async void RemovePaymentCard()
 		{
-			var selectedCard = PaymentCardItems.FirstOrDefault(a => a.Selected);
+			// When the cards failed to load there is no list, and nothing counts as selected.
+			var selectedCard = PaymentCardItems == null ? null : PaymentCardItems.FirstOrDefault(a => a.Selected);
 			if (selectedCard == null)
 			{
 				await ShowMessage(Strings.NoCardSelectedMessage, Strings.NoCardSelectedTitle);
@@ -222,7 +223,7 @@ namespace Callera.Core.ViewModels
 
 		public async void Confirm()
 		{
-			var selectedCard = _paymentCardItems.FirstOrDefault(a => a.Selected);
+			var selectedCard = _paymentCardItems == null ? null : _paymentCardItems.FirstOrDefault(a => a.Selected);
 			if (selectedCard == null)
 			{
 				await ShowMessage(Strings.NoCardSelectedMessage, Strings.NoCardSelectedTitle);

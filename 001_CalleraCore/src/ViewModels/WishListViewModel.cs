@@ -198,11 +198,13 @@ namespace Callera.Core.ViewModels
                         else
                         {
                             await App.MagentoHelper.AddToWishList(add.Data.Product.Id);
+                            // The saved post is dropped only once it is posted; after a failure it
+                            // stays for the next start.
+                            secureProtectedData.Protect("savedimage", null);
+                            secureProtectedData.Protect("savedstore", null);
+                            secureProtectedData.Protect("savedbarcode", null);
                         }
                     }
-                    secureProtectedData.Protect("savedimage", null);
-                    secureProtectedData.Protect("savedstore", null);
-                    secureProtectedData.Protect("savedbarcode", null);
                     HideProgressDialog();
 
                 }
@@ -366,7 +368,12 @@ namespace Callera.Core.ViewModels
             {
                 if (!App.MagentoHelper.IsUserLoggedIn)
                 {
-                    UserSignin();
+                    // Saved credentials are signed in with before the check below; without them a new
+                    // account is registered, which opens My Account itself.
+                    if (App.HttpHelper.IsSignedIn)
+                        await UserSignin();
+                    else
+                        _ = UserSignin();
                 }
                 if (App.MagentoHelper.IsUserLoggedIn)
                 {
@@ -436,7 +443,12 @@ namespace Callera.Core.ViewModels
             {
                         if (!App.MagentoHelper.IsUserLoggedIn)
                         {
-                            UserSignin();
+                            // Saved credentials are signed in with before the check below; without them a new
+                            // account is registered, which opens My Account itself.
+                            if (App.HttpHelper.IsSignedIn)
+                                await UserSignin();
+                            else
+                                _ = UserSignin();
                         }
                         if (App.MagentoHelper.IsUserLoggedIn)
                         {
@@ -464,7 +476,12 @@ namespace Callera.Core.ViewModels
                 {
                     if (!App.MagentoHelper.IsUserLoggedIn)
                     {
-                        UserSignin();
+                        // Saved credentials are signed in with before the check below; without them a new
+                        // account is registered, which opens My Account itself.
+                        if (App.HttpHelper.IsSignedIn)
+                            await UserSignin();
+                        else
+                            _ = UserSignin();
                     }
                     if (App.MagentoHelper.IsUserLoggedIn)
                     {
@@ -473,7 +490,7 @@ namespace Callera.Core.ViewModels
                 }
             }
         }
-        public async void UserSignin()
+        public async Task UserSignin()
         {
             if (await Login())
             {

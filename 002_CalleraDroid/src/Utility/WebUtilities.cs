@@ -13,7 +13,7 @@ namespace Callera.Droid.Utility
 			Bitmap imageBitmap = null;
 
 			// Any download or decode error ends in a null result instead of an exception.
-			WebClient webClient = new WebClient();
+			using WebClient webClient = new WebClient();
 			try
 			{
 				var bytes = webClient.DownloadData(url);

@@ -57,12 +57,9 @@ namespace Callera.Droid.Views
             this.ActionBar.SetBackgroundDrawable(colourDrawable);
             _vm = (AddNewProductViewModel)this.ViewModel;
                         
-            //Create Folder in Pictures            
-            if (IsThereAnAppToTakePictures())
-            {
-                CreateDirectoryForPictures();
-                _imageView = FindViewById<ImageView>(Resource.Id.imageView1);
-            }
+            //Create Folder in Pictures; a picture from the gallery is prepared there too
+            CreateDirectoryForPictures();
+            _imageView = FindViewById<ImageView>(Resource.Id.imageView1);
         }
 
         //Create the menu in the tool bar
@@ -82,7 +79,9 @@ namespace Callera.Droid.Views
                     _vm.ChooseStore();
                     return true;
                 case Resource.Id.menu_camera_www:
-                    TakeAPicture(null, null);
+                    // Without an app to take pictures the camera item does nothing.
+                    if (IsThereAnAppToTakePictures())
+                        TakeAPicture(null, null);
                     return true;
                 case Resource.Id.menu_gallery_www:
                     ChooseAPicture(null, null);
@@ -115,8 +114,8 @@ namespace Callera.Droid.Views
         }
 
         /// <summary>
-        /// Checks that some activity can handle the image capture intent before the photo folder is
-        /// prepared.
+        /// Checks that some activity can handle the image capture intent before the camera is
+        /// started.
         /// </summary>
         private bool IsThereAnAppToTakePictures()
         {
@@ -165,6 +164,9 @@ namespace Callera.Droid.Views
             {
                 Android.Net.Uri selectedImageUri = data.Data;
                 path = GetPathToImage(selectedImageUri);
+                // An image the media store does not know gives no path and is not used.
+                if (path == null)
+                    return;
                 Photo._originalphoto = new File(path);
             }else if (requestCode == TakePictureId && resultCode == Result.Ok )
             {
@@ -255,11 +257,10 @@ namespace Callera.Droid.Views
             string selection = MediaStore.Images.Media.InterfaceConsts.Id + " =? ";
             using (var cursor = ApplicationContext.ContentResolver.Query(MediaStore.Images.Media.ExternalContentUri, null, selection, new string[] { id }, null))
             {
-                // A null cursor leaves the path null, and the caller then builds a File from null.
-                if (cursor != null)
+                // A null or empty cursor leaves the path null, and the caller then ignores the pick.
+                if (cursor != null && cursor.MoveToFirst())
                 {
                     int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Images.Media.InterfaceConsts.Data);
-                    cursor.MoveToFirst();
                     path = cursor.GetString(columnIndex);
                 }
             }

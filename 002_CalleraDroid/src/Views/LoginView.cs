@@ -110,6 +110,12 @@ namespace Callera.Droid.Views
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
+            // The up arrow in the action bar leaves the screen as back does.
+            if (item.ItemId == global::Android.Resource.Id.Home)
+            {
+                OnBackPressed();
+                return true;
+            }
             return false;
         }
     }    

@@ -17,6 +17,7 @@ using Callera.Droid;
 
 using Callera.Core.ViewModels;
 using Callera.Droid.Utility;
+using System.Threading.Tasks;
 
 namespace Callera.Droid.Views
 {
@@ -47,18 +48,18 @@ namespace Callera.Droid.Views
         //Create the menu in the tool bar
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            // Initially inflates the add-to-wishlist menu regardless of state; UpdateMenu sets the
-            // correct one after the first change.
+            // Inflates the menu for the product's current wishlist state; UpdateMenu sets it again
+            // after each change.
             _menu = menu;
 
             var vm = (ProductViewModel)this.ViewModel;
             this.ActionBar.Title = vm.StoreName;
 
-            // Downloads the store image on the calling thread, so menu creation waits for the
-            // download.
+            // Downloads the store image off the main thread, so menu creation does not wait for
+            // the download.
             SetActionBarIcon();
 
-            MenuInflater.Inflate(Resource.Menu.menu_product_addtowishlist_www, _menu);
+            UpdateMenu();
             return true;
         }
 
@@ -97,18 +98,17 @@ namespace Callera.Droid.Views
             var vm = (ProductViewModel)this.ViewModel;
             switch (e.PropertyName)
             {
-                // Matches the literal property name, so renaming the view model property stops the
-                // menu updates.
-                case "InWishlist":
+                case nameof(ProductViewModel.IsInWishlist):
                     UpdateMenu();                    
                     break;
             }
         }
 
-        private void SetActionBarIcon()
+        private async void SetActionBarIcon()
         {
             var vm = (ProductViewModel)this.ViewModel;
-            this.ActionBar.SetIcon(new BitmapDrawable(WebUtilities.DownloadImage(vm.StoreImage)));
+            var bitmap = await Task.Run(() => WebUtilities.DownloadImage(vm.StoreImage));
+            this.ActionBar.SetIcon(new BitmapDrawable(bitmap));
         }
 
         /// <summary>

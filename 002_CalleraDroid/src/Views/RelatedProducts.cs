@@ -8,6 +8,7 @@ using Android.Graphics.Drawables;
 using Android.Graphics;
 using Callera.Core.ViewModels;
 using Callera.Droid.Utility;
+using System.Threading.Tasks;
 
 namespace Callera.Droid.Views
 {
@@ -38,12 +39,13 @@ namespace Callera.Droid.Views
             return true;
         }
 
-        private void SetActionBarIcon()
+        private async void SetActionBarIcon()
         {
             var vm = (RelatedProductsViewModel)ViewModel;
-            // Downloads on the calling thread; a failed download gives a null bitmap, and the icon
-            // is still set from it.
-            this.ActionBar.SetIcon(new BitmapDrawable(WebUtilities.DownloadImage(vm.StoreImage)));
+            // Downloads off the main thread and sets the icon back on it; a failed download gives
+            // a null bitmap, and the icon is still set from it.
+            var bitmap = await Task.Run(() => WebUtilities.DownloadImage(vm.StoreImage));
+            this.ActionBar.SetIcon(new BitmapDrawable(bitmap));
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)

@@ -45,8 +45,10 @@ namespace Callera.Droid.Views
         {
             if (_menu == null)
                 return;
-            // The sign-in entry is removed once a user is logged in; it is not added back after
-            // logout while the menu lives.
+            // The menu is inflated afresh, so the sign-in entry comes back after logout; it is
+            // removed while a user is logged in.
+            _menu.Clear();
+            this.MenuInflater.Inflate(Resource.Menu.wishlist, _menu);
             if (Core.App.MagentoHelper.IsUserLoggedIn)
             {
                 _menu.RemoveItem(Resource.Id.miUserSignin);
