@@ -86,7 +86,6 @@ namespace Android.App
         internal View Content;
         internal string Title;
         internal bool Showing, Cancelable = true;
-        internal Action Canceled;
 
         public Dialog(Context context)
         {
@@ -115,7 +114,6 @@ namespace Android.App
         internal void Cancel()
         {
             Dismiss();
-            Canceled?.Invoke();
             CancelEvent?.Invoke(this, EventArgs.Empty);
         }
     }

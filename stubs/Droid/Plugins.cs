@@ -29,7 +29,8 @@ namespace Acr.MvvmCross.Plugins.UserDialogs.Droid
             var done = new TaskCompletionSource<bool>();
             Device.Run(() =>
             {
-                var dialog = new Dialog(Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity) { Title = title, Canceled = () => done.TrySetResult(false) };
+                var dialog = new Dialog(Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity) { Title = title };
+                dialog.CancelEvent += (s, e) => done.TrySetResult(false);
                 var content = new ViewGroup();
                 content.Add(new TextView { Text = message }, "message");
                 void Add(string text, string id, bool result) => content.Add(new Button { Text = text }, id).Click += (s, e) =>

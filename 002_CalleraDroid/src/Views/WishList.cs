@@ -34,9 +34,8 @@ namespace Callera.Droid.Views
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            // Kept so UpdateMenu can change the menu again on resume.
+            // Kept so UpdateMenu, which inflates it, can change the menu again on resume.
             _menu = menu;
-            this.MenuInflater.Inflate(Resource.Menu.wishlist, _menu);
             UpdateMenu();          
             return true;
         }
