@@ -33,7 +33,7 @@ namespace Callera.Core
             {
                 case ResponseStatus.Warning:
 
-                    dict["positive_negative"] = "Fix Issue";
+                    dict["negative_button"] = "Fix Issue";
                     dict["positive_button"] = "Continue";
                     break;
                 case ResponseStatus.Error:
@@ -123,7 +123,7 @@ namespace Callera.Core
                 return (false);
             }
 
-            dict.TryGetValue("positive_negative", out var negative);
+            dict.TryGetValue("negative_button", out var negative);
 
             await
                 Mvx.Resolve<IUserDialogService>()

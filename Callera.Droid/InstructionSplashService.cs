@@ -29,14 +29,14 @@ namespace Callera.Droid
             dialog.Window.SetFlags(WindowManagerFlags.LayoutNoLimits, WindowManagerFlags.LayoutNoLimits);
             dialog.SetContentView(Resource.Layout.InstructionSplashScreen);
 
-            var textViewSubmit = dialog.FindViewById<TextView>(Resource.Id.btnNext);
-            textViewSubmit.Click += (s, e) => { tcs.SetResult(true); dialog.Dismiss(); };
+            var textViewNext = dialog.FindViewById<TextView>(Resource.Id.btnNext);
+            textViewNext.Click += (s, e) => { tcs.SetResult(true); dialog.Dismiss(); };
             // Back closes it as next does.
             dialog.CancelEvent += (s, e) => tcs.SetResult(true);
 
-            var textViewNext = dialog.FindViewById<TextView>(Resource.Id.btnSkip);
+            var textViewSkip = dialog.FindViewById<TextView>(Resource.Id.btnSkip);
             // Skip also sets the shared flag so later code can leave out the instruction screen.
-            textViewNext.Click += (s, e) => { Core.App.MagentoHelper.SkipInstructScreen = true; tcs.SetResult(true); dialog.Dismiss(); };
+            textViewSkip.Click += (s, e) => { Core.App.MagentoHelper.SkipInstructScreen = true; tcs.SetResult(true); dialog.Dismiss(); };
 
             dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
             dialog.Show();

@@ -29,16 +29,16 @@ namespace Callera.Droid
             dialog.Window.SetFlags(WindowManagerFlags.LayoutNoLimits, WindowManagerFlags.LayoutNoLimits);
             dialog.SetContentView(Resource.Layout.ManualBarcodeEntryScreen);
 
-            var titleTextView = dialog.FindViewById<EditText>(Resource.Id.txtBarcode);
+            var barcodeEditText = dialog.FindViewById<EditText>(Resource.Id.txtBarcode);
 
             var textViewSubmit = dialog.FindViewById<TextView>(Resource.Id.btnSubmit);
             // The result is set on the first tap only; a second tap before the dialog closes would
             // make SetResult throw.
-            textViewSubmit.Click += (s, e) => { tcs.SetResult(titleTextView.Text); dialog.Dismiss(); };
+            textViewSubmit.Click += (s, e) => { tcs.SetResult(barcodeEditText.Text); dialog.Dismiss(); };
 
-            var textViewNext = dialog.FindViewById<TextView>(Resource.Id.btnCancel);
+            var textViewCancel = dialog.FindViewById<TextView>(Resource.Id.btnCancel);
             // Cancel, like back, completes with null so callers can tell it apart from an empty entry.
-            textViewNext.Click += (s, e) => { tcs.SetResult(null); dialog.Dismiss(); };
+            textViewCancel.Click += (s, e) => { tcs.SetResult(null); dialog.Dismiss(); };
             dialog.CancelEvent += (s, e) => tcs.SetResult(null);
 
             dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));

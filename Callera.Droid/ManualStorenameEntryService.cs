@@ -28,16 +28,16 @@ namespace Callera.Droid
             dialog.Window.SetFlags(WindowManagerFlags.LayoutNoLimits, WindowManagerFlags.LayoutNoLimits);
             dialog.SetContentView(Resource.Layout.ManualStorenameEntryScreen);
 
-            var titleTextView = dialog.FindViewById<EditText>(Resource.Id.txtStorename);
+            var storenameEditText = dialog.FindViewById<EditText>(Resource.Id.txtStorename);
 
             var textViewSubmit = dialog.FindViewById<TextView>(Resource.Id.btnSubmit);
             // Completing the task twice throws, so each button completes it once and then closes
             // the dialog.
-            textViewSubmit.Click += (s, e) => { tcs.SetResult(titleTextView.Text); dialog.Dismiss(); };
+            textViewSubmit.Click += (s, e) => { tcs.SetResult(storenameEditText.Text); dialog.Dismiss(); };
 
-            var textViewNext = dialog.FindViewById<TextView>(Resource.Id.btnCancel);
+            var textViewCancel = dialog.FindViewById<TextView>(Resource.Id.btnCancel);
             // Null means cancelled, by the button or by back; an empty field still yields the empty text.
-            textViewNext.Click += (s, e) => { tcs.SetResult(null); dialog.Dismiss(); };
+            textViewCancel.Click += (s, e) => { tcs.SetResult(null); dialog.Dismiss(); };
             dialog.CancelEvent += (s, e) => tcs.SetResult(null);
 
             dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));

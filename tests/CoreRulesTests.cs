@@ -30,14 +30,14 @@ namespace Callera.Tests
             Assert.Equal("Basket", warning["title"]);
             Assert.Equal("Low stock", warning["message"]);
             Assert.Equal("Continue", warning["positive_button"]);
-            Assert.Equal("Fix Issue", warning["positive_negative"]);
+            Assert.Equal("Fix Issue", warning["negative_button"]);
 
             foreach (var status in new[] { ResponseStatus.Error, ResponseStatus.UnknownError, ResponseStatus.Unauthorised })
             {
                 var error = new ResponseInfo { Status = status, Error = "Failed" }.GetMessageInfo("Basket");
                 Assert.Equal("Failed", error["message"]);
                 Assert.Equal("Ok", error["positive_button"]);
-                Assert.False(error.ContainsKey("positive_negative"));
+                Assert.False(error.ContainsKey("negative_button"));
             }
         }
 

@@ -287,9 +287,9 @@ namespace Callera.Core.Helpers
         }
 
         public async Task<HttpResponse<MagentoProductResponse>> SetNewProduct(int store, string productBarcode, string productCode, string imageId) {
-            var o = Mvx.Resolve<IMvxProtectedData>();
-            o.Protect("email", _email);
-            o.Protect("password", _password);
+            var protectedData = Mvx.Resolve<IMvxProtectedData>();
+            protectedData.Protect("email", _email);
+            protectedData.Protect("password", _password);
             
 
             const string resource = "products/single/addproduct/v1";
@@ -323,9 +323,9 @@ namespace Callera.Core.Helpers
 
         public async Task<HttpResponse<MagentoProductResponse>> UpdateNewProduct(int productid, string productCode)
         {
-            var o = Mvx.Resolve<IMvxProtectedData>();
-            o.Protect("email", _email);
-            o.Protect("password", _password);
+            var protectedData = Mvx.Resolve<IMvxProtectedData>();
+            protectedData.Protect("email", _email);
+            protectedData.Protect("password", _password);
 
 
             const string resource = "products/single/updateproduct/v1";

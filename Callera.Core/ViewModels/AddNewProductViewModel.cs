@@ -79,16 +79,15 @@ namespace Callera.Core.ViewModels
 				// from running on a stale or missing response.
 				if (!connectiontask.IsCompleted || connectionresponse.StatusCode != Callera.Core.Model.StatusCode.Ok) {
 					//Check if there's already an image saved
-					string barcode = null;
-					var store = Mvx.Resolve<Beezy.MvvmCross.Plugins.SecureStorage.IMvxProtectedData> ();
+					var protectedData = Mvx.Resolve<IMvxProtectedData> ();
 					// Only one pending post is kept. When a saved barcode already exists, the new
 					// post is not stored and the earlier saved post stays as it was.
-					barcode = store.Unprotect ("savedbarcode");
-					if (barcode == null)
+					var savedBarcode = protectedData.Unprotect ("savedbarcode");
+					if (savedBarcode == null)
 					{
-						store.Protect("savedimage", file);
-						store.Protect("savedstore", _storename);
-						store.Protect("savedbarcode", Barcode);
+						protectedData.Protect("savedimage", file);
+						protectedData.Protect("savedstore", _storename);
+						protectedData.Protect("savedbarcode", Barcode);
 						await ShowMessage ("Your post has been saved and will be uploaded when good network connection is restored. ",
 							"Poor Network Connection", Strings.Ok, null);
 						

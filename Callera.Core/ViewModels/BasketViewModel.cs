@@ -23,17 +23,17 @@ namespace Callera.Core.ViewModels
         bool _scanInProgress = false;
         bool _checkoutCompleted = false;
         bool _showScannerOnResume = false;
-        MvxSubscriptionToken _token, _token2, _token3;
+        MvxSubscriptionToken _cartToken, _checkoutToken, _scannerToken;
         protected override void InitFromBundle(IMvxBundle parameters)
         {
             base.InitFromBundle(parameters);
             // The tokens are kept in fields because the MvvmCross messenger holds subscribers
             // weakly by default, and a dropped token ends the subscription.
-            _token =
+            _cartToken =
               App.Messenger.Subscribe<ProductToCartMessage>(ProcessProductViewModelResponse);
-            _token2 =
+            _checkoutToken =
               App.Messenger.Subscribe<CheckoutCompleteMessage>(CheckoutComplete);
-            _token3 =
+            _scannerToken =
               App.Messenger.Subscribe<ShowScannerMessage>(ShowScannerOnResume);
             string store;
             if (parameters.Data.TryGetValue("store", out store))

@@ -86,23 +86,23 @@ namespace Callera.Core.ViewModels {
         /// </summary>
         async private void SendPasswordReset()
         {
-            var valid = false;
+            var invalid = false;
 
             if (string.IsNullOrEmpty(_email))
             {
                 EmailErrorMessage = "Please enter your email";
-                valid = true;
+                invalid = true;
             }
             else if (!StringValidation.ValidateEmail(_email))
             {
                 EmailErrorMessage = "Your email is invalid";
-                valid = true;
+                invalid = true;
             }
             else
             {
                 EmailErrorMessage = null;
             }
-            if (valid)
+            if (invalid)
                 return;
 
 
@@ -177,28 +177,27 @@ namespace Callera.Core.ViewModels {
                 return;
             }
 
-			// Despite its name, valid is true when a field failed validation; all fields are
-			// checked first so every error message shows at once.
-			var valid = false;
+			// All fields are checked first so every error message shows at once.
+			var invalid = false;
 
 			if (string.IsNullOrEmpty(_email)) {
 				EmailErrorMessage = "Please enter your email";
-				valid = true;
+				invalid = true;
 			} else if (!StringValidation.ValidateEmail(_email)) {
 				EmailErrorMessage = "Your email is invalid";
-				valid = true;
+				invalid = true;
 			} else {
 				EmailErrorMessage = null;
 			}
 
 			if (string.IsNullOrEmpty(_password)) {
 				PasswordErrorMessage = "Please enter your password";
-				valid = true;
+				invalid = true;
 			} else {
 				PasswordErrorMessage = null;
 			}
 
-            if (valid)
+            if (invalid)
                 return;
 
             // Email and Password raise no change events in their setters, so bindings are

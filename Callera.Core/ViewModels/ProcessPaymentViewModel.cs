@@ -35,9 +35,9 @@ namespace Callera.Core.ViewModels
         {
             base.InitFromBundle(parameters);
 
-            String pay;
-            if (parameters.Data.TryGetValue("card", out pay))
-                _card = App.Serialisation.Deserialise<PaymentCardItem>(pay);
+            String card;
+            if (parameters.Data.TryGetValue("card", out card))
+                _card = App.Serialisation.Deserialise<PaymentCardItem>(card);
             
             String store;
             if (parameters.Data.TryGetValue("store", out store))

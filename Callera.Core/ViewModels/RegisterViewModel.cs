@@ -99,22 +99,22 @@ namespace Callera.Core.ViewModels
 
         /// <summary>
         /// Checks every field before returning, so all failing fields show their messages at once.
-        /// The flag named complete is set when any check fails, and then no request is sent.
+        /// The flag invalid is set when any check fails, and then no request is sent.
         /// </summary>
         private async void Register()
         {
-            var complete = false;
+            var invalid = false;
 
             // The empty check runs first, so ValidateEmail never receives null or an empty string.
             if (string.IsNullOrEmpty(_email))
             {
                 EmailErrorMessage = "Please enter your email";
-                complete = true;
+                invalid = true;
             }
             else if (!StringValidation.ValidateEmail(_email))
             {
                 EmailErrorMessage = "Your email is invalid";
-                complete = true;
+                invalid = true;
             }
             else
             {
@@ -124,12 +124,12 @@ namespace Callera.Core.ViewModels
             if (string.IsNullOrEmpty(_password))
             {
                 PasswordErrorMessage = "Please enter your password";
-                complete = true;
+                invalid = true;
             }
             else if (_password.Length < 8)
             {
                 PasswordErrorMessage = "Password must be at least 8 characters";
-                complete = true;
+                invalid = true;
             }
             else
             {
@@ -139,7 +139,7 @@ namespace Callera.Core.ViewModels
             if (string.IsNullOrEmpty(_firstname))
             {
                 FirstNameErrorMessage = "Please enter your name";
-                complete = true;
+                invalid = true;
             }
             else
             {
@@ -149,21 +149,21 @@ namespace Callera.Core.ViewModels
             if (string.IsNullOrEmpty(_lastname))
             {
                 FirstNameErrorMessage = "Please enter your name";
-                complete = true;
+                invalid = true;
             }
 
 
             if (string.IsNullOrEmpty(_town))
             {
                 TownErrorMessage = "Please enter your town";
-                complete = true;
+                invalid = true;
             }
             else
             {
                 TownErrorMessage = null;
             }
 
-            if (complete)
+            if (invalid)
                 return;
 
             // The Email, Password, FirstName, LastName and Town setters raise no change
@@ -178,22 +178,22 @@ namespace Callera.Core.ViewModels
             registerCustomer.LastName = _lastname;
             registerCustomer.Town = _town;
             registerCustomer.PassCode = _passcode;
-            HttpResponse<MagentoRegistrationResponse> task = await MagentoHelper.Register(registerCustomer);
+            HttpResponse<MagentoRegistrationResponse> response = await MagentoHelper.Register(registerCustomer);
             // The progress dialog is hidden before any message is shown, on every path after the
             // request.
             HideProgressDialog();
 
             // A response counts as usable only with HTTP 200, a body, and a status other than
             // UnknownError. Anything else gets the generic failure message.
-            if (task.StatusCode == System.Net.HttpStatusCode.OK && task.Data != null && task.Data.Status != ResponseStatus.UnknownError)
+            if (response.StatusCode == System.Net.HttpStatusCode.OK && response.Data != null && response.Data.Status != ResponseStatus.UnknownError)
             {
                 // A duplicate email comes back with HTTP 200 and is told apart only by
                 // TaskSpecificCode.
-                if (task.Data.TaskSpecificCode == (int)RegisterResponseCode.EmailAlreadyExists)
+                if (response.Data.TaskSpecificCode == (int)RegisterResponseCode.EmailAlreadyExists)
                 {
                     await ShowMessage("If you've forgotten your password, please use the link on the previous page.", "You already have an account!", Strings.Ok);
                 }
-                else if (task.Data.CustomerId != 0)
+                else if (response.Data.CustomerId != 0)
                 {
 
                     // The credentials and the logged-in flag are set before
@@ -201,9 +201,9 @@ namespace Callera.Core.ViewModels
                     App.HttpHelper.SetUserCredentials(_email, _password);
                     App.MagentoHelper.SetUserDetails(_email, _password);
                     App.MagentoHelper.IsUserLoggedIn = true;
-                    var service = Cirrious.CrossCore.Mvx.Resolve<Beezy.MvvmCross.Plugins.SecureStorage.IMvxProtectedData>();
-                    service.Protect("email", _email);
-                    service.Protect("password", _password);
+                    var protectedData = Cirrious.CrossCore.Mvx.Resolve<Beezy.MvvmCross.Plugins.SecureStorage.IMvxProtectedData>();
+                    protectedData.Protect("email", _email);
+                    protectedData.Protect("password", _password);
 
                     await ShowMessage("", Strings.RegistrationCompleteTitle, Strings.Ok);
                     App.Messenger.Publish<RegisterCompleteMessage>(new RegisterCompleteMessage(this));

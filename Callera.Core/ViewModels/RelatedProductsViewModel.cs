@@ -44,11 +44,11 @@ namespace Callera.Core.ViewModels
         private async void GetRelatedProducts(int productId)
         {
             ShowProgressDialog("loading");
-            var data = await App.MagentoHelper.GetRelatedProducts(productId, _store.Id);
+            var response = await App.MagentoHelper.GetRelatedProducts(productId, _store.Id);
             HideProgressDialog();
             // When no data or no product list comes back, the screen closes instead of showing an
             // empty list.
-            if (data.Data == null || data.Data.Products == null)
+            if (response.Data == null || response.Data.Products == null)
             {
                 Close(this);
                 return;
@@ -57,9 +57,9 @@ namespace Callera.Core.ViewModels
             // PropertyChanged subscription through CollectionChanged.
             _relatedProducts = new ObservableCollection<RelatedProductItem>();
             _relatedProducts.CollectionChanged += CollectionChanged;
-            foreach (var t in data.Data.Products)
+            foreach (var product in response.Data.Products)
             {
-                _relatedProducts.Add(new RelatedProductItem(t));
+                _relatedProducts.Add(new RelatedProductItem(product));
             }
             // RelatedProducts has no setter that notifies, so bindings learn of the new collection
             // only here.
@@ -70,9 +70,9 @@ namespace Callera.Core.ViewModels
         {
             if (e.NewItems != null)
             {
-                foreach (RelatedProductItem p in e.NewItems)
+                foreach (RelatedProductItem newItem in e.NewItems)
                 {
-                    p.PropertyChanged += RelatedProduct_PropertyChanged;
+                    newItem.PropertyChanged += RelatedProduct_PropertyChanged;
                 }
             }
         }

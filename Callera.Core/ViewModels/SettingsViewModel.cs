@@ -139,13 +139,13 @@ namespace Callera.Core.ViewModels
 
 		async void ConfirmAddress ()
 		{
-			// Despite the name, true means at least one field is empty, and the method returns
-			// before anything is saved.
-			bool allOK = false;
+			// True when at least one field is empty, and the method returns before anything is
+			// saved.
+			bool invalid = false;
 			if (string.IsNullOrEmpty(_DelAddr1))
 			{
 				AddressErrorMessage="Please complete your delivery address";
-				allOK=true;
+				invalid=true;
 			}
 			else
 			{
@@ -156,10 +156,10 @@ namespace Callera.Core.ViewModels
 			if (string.IsNullOrEmpty(_DelAddr2))
 			{
 				AddressErrorMessage="Please complete your delivery address";
-				allOK=true;
+				invalid=true;
 
 			}
-			else if (!allOK)
+			else if (!invalid)
 			{
 				AddressErrorMessage=null;
 			}
@@ -168,10 +168,10 @@ namespace Callera.Core.ViewModels
 			if (string.IsNullOrEmpty(_DelAddr3))
 			{
 				AddressErrorMessage="Please complete your delivery address";
-				allOK=true;
+				invalid=true;
 
 			}
-			else if (!allOK)
+			else if (!invalid)
 			{
 				AddressErrorMessage=null;
 			}
@@ -179,13 +179,13 @@ namespace Callera.Core.ViewModels
 			{
 			
 				PhoneErrorMessage="Please enter your contact number";
-				allOK=true;
+				invalid=true;
 			}
 			else
 			{
 				PhoneErrorMessage=null;
 			}
-			if (allOK == true)
+			if (invalid)
 			{
 				return;
 			}

@@ -39,16 +39,16 @@ namespace Callera.Core.ViewModels
         {
             base.InitFromBundle(parameters);
 
-            string result;
-            if (parameters.Data.TryGetValue("store", out result))
+            string store;
+            if (parameters.Data.TryGetValue("store", out store))
             {
-                _store = App.Serialisation.Deserialise<MagentoStore>(result);
+                _store = App.Serialisation.Deserialise<MagentoStore>(store);
             }
 
-            string result2;
-            if (parameters.Data.TryGetValue("email", out result2))
+            string email;
+            if (parameters.Data.TryGetValue("email", out email))
             {
-                _email = App.Serialisation.Deserialise<string>(result2);
+                _email = App.Serialisation.Deserialise<string>(email);
             }
 
             _token = App.Messenger.Subscribe<ProductToWishlistMessage>(WishlistUpdated);
@@ -73,11 +73,11 @@ namespace Callera.Core.ViewModels
         }
         private async Task<bool> PlaySettingUpMessages()
         {
-            var x = Mvx.Resolve<IGettingStartedService>();
-            await x.DisplayGettingStartedScreen(1);
-            await x.DisplayGettingStartedScreen(2);
-            await x.DisplayGettingStartedScreen(3);
-            await x.DisplayGettingStartedScreen(4);
+            var gettingStartedService = Mvx.Resolve<IGettingStartedService>();
+            await gettingStartedService.DisplayGettingStartedScreen(1);
+            await gettingStartedService.DisplayGettingStartedScreen(2);
+            await gettingStartedService.DisplayGettingStartedScreen(3);
+            await gettingStartedService.DisplayGettingStartedScreen(4);
             return true;
         }
 
@@ -134,10 +134,9 @@ namespace Callera.Core.ViewModels
                 }
 
                 App.MagentoHelper.SetUserDetails(username, password);
-                var secureProtectedData1 = Mvx.Resolve<IMvxProtectedData>();
-                secureProtectedData1.Protect("email", username);
-                secureProtectedData1.Protect("password", password);
-                secureProtectedData1.Protect("status", "autoregistered");
+                secureProtectedData.Protect("email", username);
+                secureProtectedData.Protect("password", password);
+                secureProtectedData.Protect("status", "autoregistered");
                 App.HttpHelper.SetUserCredentials(username, password);
                 App.MagentoHelper.IsUserLoggedIn = true;
                 App.MagentoHelper.SkipInstructScreen = false;
@@ -212,10 +211,10 @@ namespace Callera.Core.ViewModels
             if (_email == null)
             {
                 var cancellationTokenSource = new CancellationTokenSource();
-                var loginTask = GetWishlist();
-                await Task.WhenAny(loginTask, Task.Delay(5000, cancellationTokenSource.Token));
+                var wishlistTask = GetWishlist();
+                await Task.WhenAny(wishlistTask, Task.Delay(5000, cancellationTokenSource.Token));
                     HideProgressDialog();
-                if (!loginTask.IsCompleted)
+                if (!wishlistTask.IsCompleted)
                 {   await ShowMessage("Sorry, having trouble retrieving your wishlist as your network connection appears to running a little slow.", "Poor Network Connection", Strings.Ok);
                     return;
                }
@@ -225,10 +224,10 @@ namespace Callera.Core.ViewModels
                 else
                 {
                     var cancellationTokenSource = new CancellationTokenSource();
-                    var loginTask = GetFriendsWishlist(_email);
-                    await Task.WhenAny(loginTask, Task.Delay(5000, cancellationTokenSource.Token));
+                    var wishlistTask = GetFriendsWishlist(_email);
+                    await Task.WhenAny(wishlistTask, Task.Delay(5000, cancellationTokenSource.Token));
                     HideProgressDialog();
-                    if (!loginTask.IsCompleted)
+                    if (!wishlistTask.IsCompleted)
                     {
                         await ShowMessage("Sorry, having trouble retrieving your friend's wishlist as your network connection appears to running a little slow. Just type in the store name for now and we'll match it up later.", "Poor Network Connection", Strings.Ok);
                         return;
@@ -276,8 +275,8 @@ namespace Callera.Core.ViewModels
         {
             if (!App.MagentoHelper.IsUserLoggedIn)
             {
-                var loginView = await ShowMessage(Strings.NotLoggedInMessage, Strings.NotLoggedInTitle, Strings.SignIn, Strings.Cancel);
-                if (loginView)
+                var signIn = await ShowMessage(Strings.NotLoggedInMessage, Strings.NotLoggedInTitle, Strings.SignIn, Strings.Cancel);
+                if (signIn)
                 {
                     ShowViewModel<LoginViewModel>();
                 }
@@ -296,11 +295,11 @@ namespace Callera.Core.ViewModels
                 if (_email == null)
                 {
                     var cancellationTokenSource = new CancellationTokenSource();
-                    var loginTask = RemoveItemfromWishlist(item.Id);
+                    var removeTask = RemoveItemfromWishlist(item.Id);
                     ShowProgressDialog("Removing Item");
-                    await Task.WhenAny(loginTask, Task.Delay(5000, cancellationTokenSource.Token));
+                    await Task.WhenAny(removeTask, Task.Delay(5000, cancellationTokenSource.Token));
                     HideProgressDialog();
-                    if (!loginTask.IsCompleted)
+                    if (!removeTask.IsCompleted)
                     {
                         await ShowMessage("Sorry, having trouble editing your wishlist as your network connection appears to running a little slow. Just type in the store name for now and we'll match it up later.", "Poor Network Connection", Strings.Ok);
                         return;
