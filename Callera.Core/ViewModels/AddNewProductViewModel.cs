@@ -10,6 +10,7 @@ using Cirrious.MvvmCross.Plugins.Messenger;
 using Cirrious.MvvmCross.ViewModels;
 using Callera.Core.Helpers;
 using Callera.Core.Model;
+using Callera.Core.Model.Enums;
 using Callera.Core.Model.MvxMessages;
 using Callera.Core.Resources;
 using Callera.Core.Service;
@@ -211,8 +212,8 @@ namespace Callera.Core.ViewModels
                     var args = new Dictionary<string, string>();
                     args.Add("productcode", null);
                     args.Add("barcode", Barcode);
-                    // A source value of 2 marks the product view as opened from this screen.
-                    args.Add("source", 2.ToString());
+                    // The Scan source marks the product view as opened from this screen.
+                    args.Add("source", ((int)ProductSource.Scan).ToString());
                     args.Add("store", App.Serialisation.Serialise(Store));
 
 

@@ -112,7 +112,7 @@ namespace Callera.Core.ViewModels {
 
             // Any non-200 status, missing body or UnknownError status is shown as the same generic
             // retry message.
-            if ((int)response.StatusCode != 200 || response.Data == null || response.Data.Status == ResponseStatus.UnknownError)
+            if (response.StatusCode != System.Net.HttpStatusCode.OK || response.Data == null || response.Data.Status == ResponseStatus.UnknownError)
             {
                 await ShowMessage (Strings.PleaseTryAgainLater, Strings.LoginErrorTitle, Strings.Ok);
                 return;
@@ -209,7 +209,7 @@ namespace Callera.Core.ViewModels {
 			HideProgressDialog();
 
 
-			if ((int)response.StatusCode != 200 || response.Data == null || response.Data.Status == ResponseStatus.UnknownError) {
+			if (response.StatusCode != System.Net.HttpStatusCode.OK || response.Data == null || response.Data.Status == ResponseStatus.UnknownError) {
 				await ShowMessage (Strings.PleaseTryAgainLater, Strings.LoginErrorTitle, Strings.Ok);
 				return;
 			}

@@ -199,8 +199,8 @@ namespace Callera.Core.ViewModels
             // stays empty and is not closed.
             if (parameters.Data.TryGetValue("source", out sourceStr))
             {
-                // Enum.Parse throws if the value is not a ProductSource name, so callers must pass
-                // the enum's exact name.
+                // Callers pass the ProductSource value as its number, which Enum.Parse reads as
+                // well as a name.
                 _source = (ProductSource)Enum.Parse(typeof(ProductSource), sourceStr);
                 switch (_source)
                 {
@@ -297,7 +297,7 @@ namespace Callera.Core.ViewModels
             {
                 await ShowMessage(Strings.TryAgainLater, Strings.ProductRetievalError, Strings.Ok);
             }
-            else if (response.Data.TaskSpecificCode == 1 || response.Data.Product == null)
+            else if (response.Data.TaskSpecificCode == (int)GetProductResponseCode.ProductNotFound || response.Data.Product == null)
             {
                 Close(this);
                 return;

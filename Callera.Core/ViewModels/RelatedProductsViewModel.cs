@@ -1,5 +1,6 @@
 using Cirrious.MvvmCross.ViewModels;
 using Callera.Core.Model;
+using Callera.Core.Model.Enums;
 using Callera.Core.Model.MvxMessages;
 using System;
 using System.Collections.ObjectModel;
@@ -151,7 +152,7 @@ namespace Callera.Core.ViewModels
         {
             Dictionary<string, string> parameterValuesObject = new Dictionary<string, string>();
             // Bundle values are strings, so the number is passed as text.
-            parameterValuesObject.Add("source", 3.ToString());
+            parameterValuesObject.Add("source", ((int)ProductSource.RecommendedProducts).ToString());
             parameterValuesObject.Add("product", App.Serialisation.Serialise(product));
             parameterValuesObject.Add("store", App.Serialisation.Serialise(_store));
             ShowViewModel<ProductViewModel>(parameterValuesObject);

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Callera.Core.Model;
+using Callera.Core.Model.Enums;
 using Newtonsoft.Json;
 using System.Threading;
 
@@ -386,7 +387,7 @@ namespace Callera.Core.ViewModels
                         //usage of the product page homogeneous.
                         if (_store == null)
                         {
-                            param.Add("source", 5.ToString());
+                            param.Add("source", ((int)ProductSource.HomescreenWishlist).ToString());
                             param.Add("store", App.Serialisation.Serialise(new MagentoStore()
                             {
                                 Name = newitem.StoreName,
@@ -396,7 +397,7 @@ namespace Callera.Core.ViewModels
                         }
                         else
                         {
-                            param.Add("source", 4.ToString());
+                            param.Add("source", ((int)ProductSource.BasketWishlist).ToString());
                             param.Add("store", App.Serialisation.Serialise(_store));
                         }
 
