@@ -55,11 +55,9 @@ namespace Callera.Droid
             imageView.SetImageDrawable(image);
 
 
-            // This is the same view as buttonText, looked up again by the same id.
-            var textViewSubmit = dialog.FindViewById<TextView>(Resource.Id.btnGetStarted);
             // Always completes with true, by the button or by back; the caller decides whether
             // another page follows.
-            textViewSubmit.Click += (s, e) => { tcs.SetResult(true); dialog.Dismiss(); };
+            buttonText.Click += (s, e) => { tcs.SetResult(true); dialog.Dismiss(); };
             dialog.CancelEvent += (s, e) => tcs.SetResult(true);
 
             dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));

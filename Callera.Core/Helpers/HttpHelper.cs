@@ -134,9 +134,8 @@ namespace Callera.Core.Helpers
                 // any download failure.
                 if (Uri.TryCreate(url, UriKind.Absolute, out uri))
                 {
-                    using HttpClient h = new HttpClient();
-                    var r = await h.GetByteArrayAsync(uri);
-                    return r;
+                    using HttpClient client = new HttpClient();
+                    return await client.GetByteArrayAsync(uri);
                 }
             }
             catch

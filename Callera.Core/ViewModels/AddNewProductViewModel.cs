@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Acr.MvvmCross.Plugins.DeviceInfo;
-using Acr.MvvmCross.Plugins.Settings;
 using Beezy.MvvmCross.Plugins.SecureStorage;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Plugins.Messenger;
@@ -186,8 +185,6 @@ namespace Callera.Core.ViewModels
 					return;
 				}
 				_scanInProgress = true;
-
-			var settings = Mvx.Resolve<ISettingsService> ();
 
 			// The scanner is reported to return null when cancelled, so the barcode and store
 			// remain as they were.

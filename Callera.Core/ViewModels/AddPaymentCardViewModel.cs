@@ -40,17 +40,15 @@ namespace Callera.Core.ViewModels
             _expiryMonth = _months[0];
             _expiryYear = _years[0];
 
-            initialise();
+            Initialise();
         }
 
-        private async void initialise()
+        private async void Initialise()
         {
             LoadFailed = false;
             var accountInfo = await MagentoHelper.GetAccountInformation();
-            var httpResponse = accountInfo;
             var errorMessage = Strings.DataEntryErrorMessage;
-            var isNull = httpResponse.Data == null;
-            var displayMessageIfHttpResponseError = await httpResponse.DisplayMessageIfError(errorMessage, isNull);
+            var displayMessageIfHttpResponseError = await accountInfo.DisplayMessageIfError(errorMessage, accountInfo.Data == null);
             // If the account could not be loaded, the screen closes and LoadFailed stays true.
             if (displayMessageIfHttpResponseError || await accountInfo.Data.DisplayMessageIfError(errorMessage))
             {

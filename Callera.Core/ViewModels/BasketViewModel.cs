@@ -12,7 +12,6 @@ using Callera.Core.Resources;
 using Callera.Core.Model.Enums;
 using Callera.Core.Helper;
 using Acr.MvvmCross.Plugins.DeviceInfo;
-using Acr.MvvmCross.Plugins.Settings;
 
 namespace Callera.Core.ViewModels
 {
@@ -173,9 +172,7 @@ namespace Callera.Core.ViewModels
                 // The flag is set before the awaited scan so a second tap while the scanner is
                 // open does nothing.
                 _scanInProgress = true;
-                string barcode = null;
-                var settings = Mvx.Resolve<ISettingsService>();
-                barcode = await Mvx.Resolve<IBarcodeScannerService>().Scan(App.BarcodeScannerOptions);
+                var barcode = await Mvx.Resolve<IBarcodeScannerService>().Scan(App.BarcodeScannerOptions);
                 HandleBarcode(barcode);
                 // It is cleared only after the scan result has been handled.
                 _scanInProgress = false;

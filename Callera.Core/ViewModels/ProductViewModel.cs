@@ -274,8 +274,6 @@ namespace Callera.Core.ViewModels
                 case ProductSource.BasketWishlist:
                 case ProductSource.HomescreenWishlist:
                     productId = _wishlistItem.ProductId;
-
-					var price = _wishlistItem.Price;
 					break;
 			}
 
@@ -411,7 +409,7 @@ namespace Callera.Core.ViewModels
 
             // The first check covers the HTTP response and a missing body; the second covers an
             // error reported inside the returned quote.
-            bool isError = await ServiceExtensions.DisplayMessageIfError(response, Strings.AddProductToBasketError, response.Data == null || response.Data == null);
+            bool isError = await ServiceExtensions.DisplayMessageIfError(response, Strings.AddProductToBasketError, response.Data == null);
             if (isError)
             {
                 return false;
@@ -438,7 +436,7 @@ namespace Callera.Core.ViewModels
 
             // On failure this first check reports it with the add-to-basket error text, while the
             // second check uses the remove text.
-            bool isError = await ServiceExtensions.DisplayMessageIfError(response, Strings.AddProductToBasketError, response.Data == null || response.Data == null);
+            bool isError = await ServiceExtensions.DisplayMessageIfError(response, Strings.AddProductToBasketError, response.Data == null);
             if (isError)
             {
                 return false;
@@ -494,7 +492,7 @@ namespace Callera.Core.ViewModels
             // The product page URL is fetched for each checkout; both transport and payload errors
             // stop before navigation.
             var response = await App.MagentoHelper.GetProductURL(_product.Id);
-            var isError = await ServiceExtensions.DisplayMessageIfError(response, "Error retrieving URL", response.Data == null || response.Data == null);
+            var isError = await ServiceExtensions.DisplayMessageIfError(response, "Error retrieving URL", response.Data == null);
             if (isError)
             {
                 return;

@@ -213,12 +213,7 @@ namespace Callera.Core.ViewModels
                     var wishlist = await App.MagentoHelper.GetWishList();
                     if (wishlist.Data != null)
                     {
-                        MagentoWishList wishList = wishlist.Data;
-                        if (wishList != null)
-                        {
-                            App.Messenger.Publish<ProductToWishlistMessage>(new ProductToWishlistMessage(this, wishList));
-                        }
-
+                        App.Messenger.Publish<ProductToWishlistMessage>(new ProductToWishlistMessage(this, wishlist.Data));
                     }
 
                     Close(this);

@@ -10,8 +10,6 @@ namespace Callera.Droid.Utility
 	{
 		public static Bitmap DownloadImage(string url)
 		{
-			Bitmap imageBitmap = null;
-
 			// Any download or decode error ends in a null result instead of an exception.
 			using WebClient webClient = new WebClient();
 			try
@@ -24,7 +22,7 @@ namespace Callera.Droid.Utility
 
 			}
 
-			return imageBitmap;
+			return null;
 		}
 
 		public static Bitmap CreateImageFromBytes(byte[] bytes)

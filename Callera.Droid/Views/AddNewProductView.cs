@@ -131,8 +131,7 @@ namespace Callera.Droid.Views
         /// </summary>
         private void TakeAPicture(object sender, EventArgs eventArgs)
         {
-            var vm = (AddNewProductViewModel)this.ViewModel;
-            barcode = vm.Barcode;
+            barcode = _vm.Barcode;
 
             Intent intent = new Intent(MediaStore.ActionImageCapture);
             Photo._originalphoto = new File(Photo._dir, String.Format("toodle_{0}.jpg", barcode));
@@ -210,10 +209,8 @@ namespace Callera.Droid.Views
                     Photo._compressedbitmap.Close();
 
                     byte[] byteData = System.IO.File.ReadAllBytes(jpgPath);
-                    String base64String = Convert.ToBase64String(byteData);
-                    _vm.Filestream = base64String;
+                    _vm.Filestream = Convert.ToBase64String(byteData);
 
-                    base64String = null;
                     Photo._compressedbitmap.Dispose();
                     // The temporary JPEG is removed once its Base64 text is stored on the view
                     // model.

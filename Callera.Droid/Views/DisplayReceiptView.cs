@@ -69,7 +69,6 @@ namespace Callera.Droid.Views
             switch (item.ItemId)
             {
                 case Resource.Id.menu_item_refresh_www:
-                    vm = (DisplayReceiptViewModel)this.ViewModel;
                     var wv = this.FindViewById<WebView>(Resource.Id.webView1);
                     wv.LoadUrl(vm.ReceiptUrl);
                     wv.ZoomIn();

@@ -51,7 +51,7 @@ namespace Callera.Droid.Views
             _registerCompleteToken = App.Messenger.Subscribe<RegisterCompleteMessage>(RegistrationComplete);
 
             var vm = (LoginViewModel)this.ViewModel;
-            ((MvxNotifyPropertyChanged)vm).PropertyChanged += vm_PropertyChanged;
+            vm.PropertyChanged += vm_PropertyChanged;
 
             Window.SetSoftInputMode(SoftInput.StateHidden);
         }

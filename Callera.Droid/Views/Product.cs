@@ -95,7 +95,6 @@ namespace Callera.Droid.Views
 
         void Product_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            var vm = (ProductViewModel)this.ViewModel;
             switch (e.PropertyName)
             {
                 case nameof(ProductViewModel.IsInWishlist):

@@ -35,7 +35,7 @@ namespace Callera.Droid.Views
             // The handler is attached here and never detached, so the view model keeps a reference
             // to this activity for as long as it lives.
             var vm = (RegisterViewModel)this.ViewModel;
-            ((MvxNotifyPropertyChanged)vm).PropertyChanged += vm_PropertyChanged;
+            vm.PropertyChanged += vm_PropertyChanged;
 
             // Keeps the soft keyboard closed when the screen opens, until the user taps a field.
             Window.SetSoftInputMode(SoftInput.StateHidden);

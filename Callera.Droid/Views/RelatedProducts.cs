@@ -50,8 +50,6 @@ namespace Callera.Droid.Views
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            var vm = (RelatedProductsViewModel)ViewModel;
-
             return false;
         }
     }
