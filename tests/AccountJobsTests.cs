@@ -1,4 +1,4 @@
-// Jobs 7-11: my account, my transactions, wishlist items, friends, add a friend; from the launcher activity.
+// My account, my transactions, wishlist items, friends, add a friend; from the launcher activity.
 using System;
 using System.Linq;
 using Android.Host;

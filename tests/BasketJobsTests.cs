@@ -1,4 +1,4 @@
-// Jobs 19-20: the basket (WishList menu → Basket, choose a store) and checkout (passcode, card, address, payment, receipt).
+// The basket (WishList menu → Basket, choose a store) and checkout (passcode, card, address, payment, receipt).
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;

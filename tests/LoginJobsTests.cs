@@ -1,4 +1,4 @@
-// Jobs 4-6: sign in, reset password, register; from the Login screen a signed-out person reaches by removing a wishlist item.
+// Sign in, reset password, register; from the Login screen a signed-out person reaches by removing a wishlist item.
 using Android.Host;
 using Beezy.MvvmCross.Plugins.SecureStorage.Droid;
 using Callera.Core.Model;

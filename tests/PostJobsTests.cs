@@ -1,4 +1,4 @@
-// Jobs 12-14: post a product, scan on the add-product screen, choose a store; from the launcher activity.
+// Post a product, scan on the add-product screen, choose a store; from the launcher activity.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 15-18: Product, basket from Product, buy direct, related products; from the launcher activity.
+// Product, basket from Product, buy direct, related products; from the launcher activity.
 using System.Linq;
 using Android.Host;
 using Callera.Core.Model;

@@ -1,4 +1,4 @@
-// Jobs 1-3: start, first-run account, returning sign-in; from the launcher activity.
+// Start, first-run account, returning sign-in; from the launcher activity.
 using Android.Host;
 using Beezy.MvvmCross.Plugins.SecureStorage.Droid;
 using Callera.Core.Model;

@@ -14,8 +14,6 @@ using Cirrious.MvvmCross.ViewModels;
 using Callera.Core.ViewModels;
 using Callera.Core;
 
-using Callera.Core.ViewModels;
-
 namespace Callera.Droid.Views
 {
     /// <summary>

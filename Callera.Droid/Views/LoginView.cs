@@ -16,8 +16,6 @@ using Cirrious.MvvmCross.ViewModels;
 using Callera.Core.ViewModels;
 using Callera.Core;
 
-using Callera.Core.ViewModels;
-
 using Cirrious.MvvmCross.Plugins.Messenger;
 using Callera.Core.Model.MvxMessages;
 

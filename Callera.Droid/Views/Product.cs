@@ -14,8 +14,6 @@ using CirriousViewModels = Cirrious.MvvmCross.ViewModels;
 using Callera.Core.ViewModels;
 using Callera.Core;
 using Callera.Droid;
-
-using Callera.Core.ViewModels;
 using Callera.Droid.Utility;
 using System.Threading.Tasks;
 
