@@ -226,10 +226,10 @@ namespace Callera.Core.ViewModels
 			var limitReached = await response.DisplayMessageIfError("Friend Limit Reached", response.Data == null);
 			// Response.Data is only dereferenced when the limit check did not report, and that
 			// check passes "Data == null" as its condition.
-			var remove = !limitReached && await response.Data.DisplayMessageIfError(Strings.Remove);
+			var dataError = !limitReached && await response.Data.DisplayMessageIfError(Strings.Remove);
 
 			// check if a new Friend was added
-			if (limitReached || remove)
+			if (limitReached || dataError)
 			{
 				Close(this);
 			}

@@ -228,10 +228,10 @@ namespace Callera.Core.ViewModels
 
                     case ProductSource.BasketWishlist:
                     case ProductSource.HomescreenWishlist:
-                        string wisthListItemStr;
-                        if (parameters.Data.TryGetValue("wishlistItem", out wisthListItemStr))
+                        string wishListItemStr;
+                        if (parameters.Data.TryGetValue("wishlistItem", out wishListItemStr))
                         {
-                            _wishlistItem = App.Serialisation.Deserialise<MagentoWishlistItem>(wisthListItemStr);
+                            _wishlistItem = App.Serialisation.Deserialise<MagentoWishlistItem>(wishListItemStr);
                         }
                         break;
                 }

@@ -123,10 +123,10 @@ namespace Callera.Core.ViewModels
                  user.LastName = "Your Last Name";
                  user.Town = "Your Town";
                  user.PassCode = "12345";
-                var newcust = await MagentoHelper.Register(user);
+                var registerResponse = await MagentoHelper.Register(user);
 
-                    if (newcust.StatusCode != System.Net.HttpStatusCode.OK || newcust.Data == null || 
-                        newcust.Data.Status == ResponseStatus.UnknownError)
+                    if (registerResponse.StatusCode != System.Net.HttpStatusCode.OK || registerResponse.Data == null || 
+                        registerResponse.Data.Status == ResponseStatus.UnknownError)
                 {
                     App.MagentoHelper.SetUserDetails(null, null);
                     App.MagentoHelper.IsUserLoggedIn = false;
